@@ -1,0 +1,115 @@
+using AutoMapper;
+using BLL.AdditionalHR.IAppSerivce;
+using BLL.AdditionalHR.IAppSerivce.Survey;
+using DAL.AdditionalHR;
+using DAL.AdditionalHR.ApplicationContext;
+using DAL.AdditionalHR.Entities.Survey;
+using DAL.AdditionalHR.UnitOfWork;
+using Models.AdditionalHR.Survey;
+using SharedKernel.Global.Dto;
+using SST.Dapper;
+using SST.ExtensionMethods.Paging;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BLL.AdditionalHR.AppService.Survey
+{
+    public class EmployeeSurveyAppService : IEmployeeSurveyAppService, ILogData
+    {
+        private readonly IUnitOfWork _unitOfWork;
+        private readonly IMapper _mapper;
+        public LogData LogData { get; set; }
+
+
+        public EmployeeSurveyAppService(IUnitOfWork unitOfWork, IMapper mapper)
+        {
+            _unitOfWork = unitOfWork;
+            _mapper = mapper;
+        }
+
+        #region employee methods
+
+        private bool CheckIfUserInSurvey(int surveycode, int? employeeCode)
+        {
+            var cnt = 0;
+
+            var filted = _unitOfWork.Repository<DAL.AdditionalHR.Entities.Survey.Survey>().GetById(surveycode).EmployeeRuleFilterId;
+
+            var filterText = DapperDataLayer.Query<string>(AppConfiguration.BranchConnectionString, @"select EmployeeFilter from EmployeeRuleFilter where EmployeeRuleFilterId = @EmployeeRuleFilterId", new Dictionary<string, object> { { "EmployeeRuleFilterId", filted } }).FirstOrDefault();
+            int? empolyeeCode = _unitOfWork.EmployeeRepo.GetSurveyEmployeeFilterByEmployee(filterText, AppConfiguration.CurrentLanguage, employeeCode);
+
+            if (empolyeeCode is > 0)
+            {
+                cnt = DapperDataLayer.Query<int>(AppConfiguration.BranchConnectionString, @"SELECT SecurityUserCode FROM SecurityUser  where EmployeeCode = @EmployeeCode", new Dictionary<string, object> { { "EmployeeCode", empolyeeCode.Value } }).FirstOrDefault();
+            }
+            if (cnt > 0) { return true; }
+            return false;
+        }
+
+        #region employee method
+
+        public int AddSurveyEmployeeAnswer(List<EmployeeSurveyQuestionAnswerDto> model, int employeeCode)
+        {
+            _unitOfWork.LogData = LogData;
+
+            using (var transaction = _unitOfWork.BeginTransaction())
+            {
+                try
+                {
+                    var entitys = _mapper.Map<List<EmployeeSurveyQuestionAnswer>>(model);
+                    var empsurvey = new EmployeeSurvey { SurveyCode = model[0].SurveyCode, EmployeeCode = employeeCode };
+                    _unitOfWork.Repository<EmployeeSurvey>().Add(empsurvey);
+                    _unitOfWork.Commit();
+                    foreach (var entity in entitys)
+                    {
+                        entity.EmployeeSurveyCode = empsurvey.EmployeeSurveyCode;
+                        _unitOfWork.Repository<EmployeeSurveyQuestionAnswer>().Add(entity);
+                    }
+
+                    var result = _unitOfWork.Commit();
+                    transaction.Commit();
+                    return result;
+                }
+                catch (Exception ex)
+                {
+                    transaction.Rollback();
+                    throw new Exception("Transaction failed: " + ex.Message, ex);
+                }
+            }
+        }
+
+
+        public int EditSurveyEmployeeAnswer(List<EmployeeSurveyQuestionAnswerDto> model,
+            int employeeCode)
+        {
+            _unitOfWork.LogData = LogData;
+            var entitys = _mapper.Map<List<EmployeeSurveyQuestionAnswer>>(model);
+            foreach (var item in entitys)
+            {
+                if (!IsAnswerOfEmployee(item.EmployeeSurveyQuestionAnswerCode, employeeCode))
+                    throw new UnauthorizedAccessException("The survey answer does not belong to the employee.");
+            }
+            foreach (var item in entitys)
+                _unitOfWork.Repository<EmployeeSurveyQuestionAnswer>().Edit(
+                    item.EmployeeSurveyQuestionAnswerCode, item); 
+            return _unitOfWork.Commit();
+        }
+
+        private bool IsAnswerOfEmployee(int answerCode, int employeeCode)
+        {
+            var existing = _unitOfWork.Repository<EmployeeSurveyQuestionAnswer>().GetById(answerCode);
+            if (existing == null)
+                return false;
+            var employeeSurvey = _unitOfWork.Repository<EmployeeSurvey>().GetById(existing.EmployeeSurveyCode);
+            return employeeSurvey != null && employeeSurvey.EmployeeCode == employeeCode;
+        }
+
+
+
+        #endregion
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,8 @@
+using DAL.AdditionalHR;
+
+namespace BLL.AdditionalHR.IAppSerivce;
+
+public interface ILogData
+{
+    public LogData LogData { get; set; }
+}

@@ -1,0 +1,9 @@
+using Models.SharedKernel.Recruitment.SurveyTypes.DTO;
+
+namespace Models.Recruitment;
+
+public class QuestionTemplateSurveyDto
+{
+    public int QuestionTemplateCode { get; set; }
+    public int SurveyTypeCode { get; set; }
+}
