@@ -1,5 +1,3 @@
-using Models.SharedKernel.Recruitment.SurveyTypes.DTO;
-
 namespace Models.Recruitment;
 
 public class QuestionTemplateSurveyDto

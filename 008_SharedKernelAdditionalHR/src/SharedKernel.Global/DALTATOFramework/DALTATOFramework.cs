@@ -1,0 +1,11 @@
+namespace SharedKernel.Global.DALTATOFramework
+{
+    public static class DALTATOFramework
+    {
+        public enum FillOptions
+        {
+            OnCreate,
+            OnModify
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SharedKernel.Global
+{
+    public enum Languages
+    {
+        Arabic = 1,
+        English = 2
+    }
+}
