@@ -9,4 +9,25 @@ using DAL.Recruitment.ApplicationContext;
 [Migration("20250930100042_AddRatingAnswerToQuestionTemplateSurvey")]
 public partial class AddRatingAnswerToQuestionTemplateSurvey : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+        migrationBuilder.CreateTable("RatingAnswer",
+            t => new
+            {
+                RatingAnswerCode = t.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1").Annotation("Sqlite:Autoincrement", true),
+                QuestionTemplateCode = t.Column<int>(nullable: false),
+                RatingNumber = t.Column<int>(nullable: false),
+                RatingSymbolIcon = t.Column<string>(nullable: true)
+            },
+            constraints: t =>
+            {
+                t.PrimaryKey("PK_RatingAnswer", x => x.RatingAnswerCode);
+                t.ForeignKey("FK_RatingAnswer_QuestionTemplate", x => x.QuestionTemplateCode, "QuestionTemplate", "QuestionTemplateCode", onDelete: ReferentialAction.Cascade);
+            });
+    }
+
+    protected override void Down(MigrationBuilder migrationBuilder)
+    {
+        migrationBuilder.DropTable("RatingAnswer");
+    }
 }

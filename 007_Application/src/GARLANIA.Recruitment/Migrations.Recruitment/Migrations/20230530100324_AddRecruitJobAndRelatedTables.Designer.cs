@@ -9,6 +9,8 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations.Recruitment.Migrations
 {
+    [DbContext(typeof(RecruitmentContext))]
+    [Migration("20230530100324_AddRecruitJobAndRelatedTables")]
     public partial class AddRecruitJobAndRelatedTables : Migration
     {
     }

@@ -4,7 +4,6 @@ using DAL.Recruitment.IRepositories;
 using DAL.Recruitment.Repositories;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Microsoft.Extensions.Configuration;
-using SharedKernel.Recruitment.CurrentSettings;
 using System.Security.Principal;
 using LoggingDB;
 using LoggingDB.Model;

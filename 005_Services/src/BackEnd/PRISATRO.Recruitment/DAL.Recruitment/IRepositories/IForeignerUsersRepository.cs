@@ -1,0 +1,6 @@
+namespace DAL.Recruitment.IRepositories
+{
+    public interface IForeignerUsersRepository<T>
+    {
+    }
+}

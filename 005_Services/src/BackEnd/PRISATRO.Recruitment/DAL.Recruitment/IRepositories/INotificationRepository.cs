@@ -1,0 +1,7 @@
+namespace DAL.Recruitment.IRepositories
+{
+    public interface INotificationRepository<T>
+    {
+        void Add(T entity);
+    }
+}

@@ -1,0 +1,14 @@
+using DAL.Recruitment.ApplicationContext;
+using DAL.Recruitment.IRepositories;
+
+namespace DAL.Recruitment.Repositories
+{
+    public class CommonRepo : ICommonRepo
+    {
+        private RecruitmentContext _context;
+        public CommonRepo(RecruitmentContext context)
+        {
+            _context = context;
+        }
+    }
+}
