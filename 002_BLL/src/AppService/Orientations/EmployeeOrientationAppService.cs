@@ -8,6 +8,8 @@ using DAL.AdditionalHR.UnitOfWork;
 using DAL.Recruitment.Entities;
 using Microsoft.EntityFrameworkCore;
 using Models.AdditionalHR.Orientation;
+using SharedKernel.AdditionalHR.Dtos;
+using SharedKernel.Global;
 using SharedKernel.Global.Resource;
 using DALTATO.Exceptions;
 using System;
@@ -27,7 +29,7 @@ namespace BLL.AdditionalHR.AppService.Orientations
             _mapper = mapper;
         }
 
-        public LogData LogData { get; set; }
+        public DAL.Recruitment.LogData LogData { get; set; }
 
         public List<EmployeeOrientationDto> GetAll(int employeCode)
         {
@@ -183,6 +185,39 @@ namespace BLL.AdditionalHR.AppService.Orientations
             _unitOfWork.Repository<EmployeeOrientation>().Edit(_employeeOrientationDal.EmployeOrientationCode,
                 _employeeOrientationDal);
             return _unitOfWork.Commit();
+        }
+
+        public List<OrientationsQuestionDto> GetOrientationQuestion(Languages languageId, int orientaionCode, int employeeCode, int? orientationFileCode)
+        {
+            var arabic = languageId == Languages.Arabic;
+            var answers = _unitOfWork.Repository<OrientationQuestionAnswer>().GetAllQueryable()
+                .Where(p => p.OrientationCode == orientaionCode && p.EmployeCode == employeeCode).ToList();
+            var questions = _unitOfWork.Repository<OrientationsQuestion>().GetAllQueryable()
+                .Where(p => p.OrientationCode == orientaionCode && (orientationFileCode == null || p.OrientationFileCode == orientationFileCode))
+                .Select(p => new OrientationsQuestionDto
+                {
+                    OrientationsQuestionCode = p.OrientationsQuestionCode,
+                    OrientationCode = p.OrientationCode,
+                    OrientationFileCode = p.OrientationFileCode,
+                    QuestionTemplateCode = p.QuestionTemplateCode,
+                    QuestionTypeCode = p.QuestionTemplateCodeNavigation.QuestionTypeCode,
+                    QuestionName = arabic ? p.QuestionTemplateCodeNavigation.Arabic_Name : p.QuestionTemplateCodeNavigation.Name,
+                    AnswerGrade = p.AnswerGrade,
+                    LstMultiChoiceAnswerModel = p.QuestionTemplateCodeNavigation.MultiChoiceAnswers.Select(a => new MultiChoiceAnswerDto
+                    {
+                        MultiChoiceAnswerCode = a.MultiChoiceAnswerCode,
+                        QuestionTemplateCode = a.QuestionTemplateCode,
+                        AnswerDescription = arabic ? a.AnswerDescription_Arabic : a.AnswerDescription
+                    }).ToList(),
+                    LstRankingAnswerModel = p.QuestionTemplateCodeNavigation.RankingAnswers.Select(a => new RankingAnswerDto
+                    {
+                        RankingAnswerCode = a.RankingAnswerCode,
+                        QuestionTemplateCode = a.QuestionTemplateCode,
+                        AnswerDescription = arabic ? a.AnswerDescription_Arabic : a.AnswerDescription
+                    }).ToList()
+                }).ToList();
+            questions.ForEach(q => q.QuestionAnswer = answers.FirstOrDefault(a => a.QuestionTemplateCode == q.QuestionTemplateCode)?.QuestionAnswer);
+            return questions;
         }
 
         public bool IsEmployeOrientationClosed(int orientaionCode, int employeCode)

@@ -26,7 +26,7 @@ namespace BLL.AdditionalHR.AppService.Survey
             _mapper = mapper;
         }
 
-        public required LogData LogData { get; set; }
+        public required DAL.Recruitment.LogData LogData { get; set; }
 
         public IReadOnlyList<SurveyCategoryDto> GetAll()
         {

@@ -8,7 +8,7 @@ using Models.AdditionalHR.Survey;
 using SharedKernel.AdditionalHR.Dtos;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Entities;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 
 namespace BLL.AdditionalHR
 {

@@ -7,8 +7,9 @@ using DAL.AdditionalHR.Entities.Survey;
 using DAL.AdditionalHR.UnitOfWork;
 using Models.AdditionalHR.Survey;
 using SharedKernel.Global.Dto;
-using SST.Dapper;
-using SST.ExtensionMethods.Paging;
+using DALTATO.Dapper;
+using DALTATO.ExtensionMethods;
+using DALTATO.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace BLL.AdditionalHR.AppService.Survey
     {
         private readonly IUnitOfWork _unitOfWork;
         private readonly IMapper _mapper;
-        public LogData LogData { get; set; }
+        public DAL.Recruitment.LogData LogData { get; set; }
 
 
         public EmployeeSurveyAppService(IUnitOfWork unitOfWork, IMapper mapper)
@@ -45,6 +46,17 @@ namespace BLL.AdditionalHR.AppService.Survey
             }
             if (cnt > 0) { return true; }
             return false;
+        }
+
+        public PagingResult<SurveyDto> GetEmployeeSurveys(int? employeeCode, QuickSearchDto quickSearch)
+        {
+            var surveys = _unitOfWork.Repository<DAL.AdditionalHR.Entities.Survey.Survey>().GetAllQueryable();
+            var surveyCodes = surveys.Select(p => p.SurveyCode).ToList().Where(p => CheckIfUserInSurvey(p, employeeCode)).ToList();
+            var lst = surveys.Where(p => surveyCodes.Contains(p.SurveyCode))
+                .WhereIf(quickSearch.IsQuickSearch && !string.IsNullOrEmpty(quickSearch.SrchQuickSearch),
+                p => p.Arabic_Name.Contains(quickSearch.SrchQuickSearch) || p.Name.Contains(quickSearch.SrchQuickSearch))
+                .ToPagingResult(quickSearch.PagingRequest);
+            return _mapper.Map<PagingResult<SurveyDto>>(lst);
         }
 
         #region employee method

@@ -4,5 +4,5 @@ namespace BLL.AdditionalHR.IAppSerivce;
 
 public interface ILogData
 {
-    public LogData LogData { get; set; }
+    public DAL.Recruitment.LogData LogData { get; set; }
 }

@@ -15,7 +15,7 @@ public class OrientationAppService(IUnitOfWork unitOfWork, IMapper mapper) : IOr
     private readonly IUnitOfWork _unitOfWork = unitOfWork;
     private readonly IMapper _mapper = mapper;
 
-    public LogData LogData { get; set; }
+    public DAL.Recruitment.LogData LogData { get; set; }
 
     public OrientationDto GetById(int id)
     {
