@@ -10,7 +10,6 @@ using Xunit;
 
 namespace Tests.AdditionalHR;
 
-[Collection("AdditionalHR")]
 public class OrientationTests : AdditionalHRTestBase
 {
 IOrientationAppService Orientations => new OrientationAppService(UnitOfWork, Mapper);

@@ -12,7 +12,6 @@ using Xunit;
 
 namespace Tests.AdditionalHR;
 
-[Collection("AdditionalHR")]
 public class SurveyTests : AdditionalHRTestBase
 {
 ISurveyTypeAppService Types => new SurveyTypeAppService(UnitOfWork, Mapper) { LogData = null };
