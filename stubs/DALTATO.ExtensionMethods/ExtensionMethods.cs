@@ -11,6 +11,11 @@ namespace DALTATO.ExtensionMethods
             return condition ? query.Where(predicate) : query;
         }
 
+        public static IEnumerable<T> WhereIf<T>(this IEnumerable<T> source, bool condition, Func<T, bool> predicate)
+        {
+            return condition ? source.Where(predicate) : source;
+        }
+
         public static bool IsValidEmailAddress(this string email)
         {
             if (string.IsNullOrWhiteSpace(email))

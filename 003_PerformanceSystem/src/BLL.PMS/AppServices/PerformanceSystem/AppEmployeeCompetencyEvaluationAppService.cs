@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
 using Microsoft.EntityFrameworkCore;
-using SST.ExtensionMethods;
+using DALTATO.ExtensionMethods;
 
 namespace BLL.PMS.AppServices.PerformanceSystem
 {
@@ -14,7 +14,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
         private readonly IMapper _mapper;
         private readonly DAL.PMS.IUnitOfWork _unitOfWork;
 
-        public DAL.PMS.LogData LogData { get; set; }
+        public DAL.Recruitment.LogData LogData { get; set; }
         public SharedKernel.Global.SendEmailSetting.SendMailData SendMailData { get; set; }
 
         #endregion Feild
@@ -129,6 +129,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
 
         public void SaveEmployeeCompetencyEvaluation(Models.PMS.PerformanceSystem.CompetencyEvaluationMasterSaveDto competencyEvaluation, int actionBy, DateTime dateTime)
         {
+            _unitOfWork.LogData = LogData;
             if (competencyEvaluation.Type != 1)
             {
                 CheckValidationMandatoryComment(competencyEvaluation, 2);
@@ -302,7 +303,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                     var signatureUserCode = GetEmployeeByUserType(managerCode.GetValueOrDefault(), trackDetail.UserTypeCode, null);
 
                     if (signatureUserCode == 0)
-                        throw new SST.Exceptions.CustomException(string.Format(Models.PMS.Resource.PerformanceSystemCommonRes.MsgEmployeeInTrackNotFound, GetUserTypeName(trackDetail.UserTypeCode)));
+                        throw new DALTATO.Exceptions.CustomException(string.Format(Models.PMS.Resource.PerformanceSystemCommonRes.MsgEmployeeInTrackNotFound, GetUserTypeName(trackDetail.UserTypeCode)));
 
                     signatures.Add(new DAL.PMS.Entities.PerformanceSystem.CompetencyApprovalSignature()
                     {
@@ -402,7 +403,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                 .Any();
 
             if (haveCompetencyApproval)
-                throw new SST.Exceptions.CustomException(Models.PMS.Resource.PerformanceSystemCommonRes.MsgCantSubmitHaveCompetencyApproval);
+                throw new DALTATO.Exceptions.CustomException(Models.PMS.Resource.PerformanceSystemCommonRes.MsgCantSubmitHaveCompetencyApproval);
         }
 
         private void CheckValidationMandatoryComment(Models.PMS.PerformanceSystem.CompetencyEvaluationMasterSaveDto competencyEvaluation, byte type)
@@ -422,13 +423,14 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                 .ToList();
 
             if (competencyEvaluation.CompetencyElementEvaluationSaveList.Any(p => listMandatoryComment.Contains((int)p.Result) && string.IsNullOrWhiteSpace(p.Comment)))
-                throw new SST.Exceptions.CustomException(Models.PMS.Resource.PerformanceSystemCommonRes.CompetencyEvaluationCommentMandatoryRequired);
+                throw new DALTATO.Exceptions.CustomException(Models.PMS.Resource.PerformanceSystemCommonRes.CompetencyEvaluationCommentMandatoryRequired);
         }
 
         private void AddCompetencyElementEvaluationSaveList(Models.PMS.PerformanceSystem.CompetencyEvaluationMasterSaveDto competencyEvaluation, int actionBy, DateTime dateTime, int competencyEvaluationCod = 0)
         {
             var competencyEvaluationCode = _unitOfWork.CompetencyEvaluationRepo.GetAllQueryable()
                 .Where(p => p.CompetencyTypeSettingCode == competencyEvaluation.CompetencyTypeSettingCode)
+                .Where(p => p.CompetencyTypeEvaluation.AppraisalEmployeeSubEvaluation.EmployeeCode == competencyEvaluation.EmployeeCode && p.CompetencyTypeEvaluation.AppraisalEmployeeSubEvaluation.AppraisalEmployeeperiod.AppraisalperiodCode == competencyEvaluation.PeriodCode)
                 .Select(p => p.CompetencyEvaluationCode)
                 .FirstOrDefault();
 
@@ -455,6 +457,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
             {
                 var competencyEvaluationCode = _unitOfWork.CompetencyEvaluationRepo.GetAllQueryable()
                     .Where(p => p.CompetencyTypeSettingCode == competencyEvaluation.CompetencyTypeSettingCode)
+                    .Where(p => p.CompetencyTypeEvaluation.AppraisalEmployeeSubEvaluation.EmployeeCode == competencyEvaluation.EmployeeCode && p.CompetencyTypeEvaluation.AppraisalEmployeeSubEvaluation.AppraisalEmployeeperiod.AppraisalperiodCode == competencyEvaluation.PeriodCode)
                     .Select(p => p.CompetencyEvaluationCode)
                     .FirstOrDefault();
 

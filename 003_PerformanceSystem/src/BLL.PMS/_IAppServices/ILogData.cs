@@ -1,0 +1,7 @@
+namespace BLL.PMS._IAppServices
+{
+    public interface ILogData
+    {
+        DAL.Recruitment.LogData LogData { get; set; }
+    }
+}

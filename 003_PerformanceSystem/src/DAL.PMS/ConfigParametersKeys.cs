@@ -1,0 +1,7 @@
+namespace DAL.PMS
+{
+    public static class ConfigParametersKeys
+    {
+        public static string EvaluatorNumStartCompetencySignature => "EvaluatorNumStartCompetencySignature";
+    }
+}
