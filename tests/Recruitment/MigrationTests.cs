@@ -1,5 +1,6 @@
 using DAL.Recruitment.Entities;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Migrations.Recruitment;
 using Xunit;
 
@@ -12,10 +13,11 @@ namespace Tests.Recruitment
         {
             using var context = Context();
             Assert.Equal(new[] { "20230530100324_AddRecruitJobAndRelatedTables", "20231010133610_AddNotUpdatedSqlAndFixOldAddPropNotInMigration",
-                "20250709101208_updateRecruitEmployeeExperianceRecruitJobCode", "20250930100042_AddRatingAnswerToQuestionTemplateSurvey" }, context.Database.GetAppliedMigrations());
+                "20250709101208_updateRecruitEmployeeExperianceRecruitJobCode", "20250930100042_AddRatingAnswerToQuestionTemplateSurvey",
+                "20251012090000_AddRecruitJobDetailsAndOnlinePublishing" }, context.Database.GetAppliedMigrations());
             foreach (var type in context.Model.GetEntityTypes())
             {
-                var sql = "SELECT \"" + string.Join("\", \"", type.GetProperties().Select(p => p.GetColumnName())) + "\" FROM \"" + type.GetTableName() + "\"";
+                var sql = "SELECT \"" + string.Join("\", \"", type.GetProperties().Select(p => p.GetColumnName(StoreObjectIdentifier.Table(type.GetTableName())))) + "\" FROM \"" + type.GetTableName() + "\"";
                 context.Database.ExecuteSqlRaw(sql);
             }
             Seed();

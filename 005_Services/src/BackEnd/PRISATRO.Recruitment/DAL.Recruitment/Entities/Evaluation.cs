@@ -6,6 +6,8 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int PersonalInterviewStageCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 
     public class InterviewSchedule

@@ -7,6 +7,9 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int ForeignerUserCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public string Email { get; set; }
         [ForeignKey(nameof(RecruitEmployee.ForeignerUserCode))]
         public List<RecruitEmployee> RecruitEmployees { get; set; } = new();
     }
@@ -17,6 +20,7 @@ namespace DAL.Recruitment.Entities
         [Key]
         public int RecruitEmployeeCode { get; set; }
         public int ForeignerUserCode { get; set; }
+        public string Mobile { get; set; }
     }
 
     public class RecruitEmployeeExperiance
@@ -33,6 +37,9 @@ namespace DAL.Recruitment.Entities
         public int RecruitJobCode { get; set; }
         public int ForeignerUserCode { get; set; }
         public bool HaveOffers { get; set; }
+        public bool IsSubmitted { get; set; }
+        [ForeignKey(nameof(ForeignerUserCode))]
+        public ForeignerUser ForeignerUserNavigation { get; set; }
     }
 
     public class JobApplyingStages

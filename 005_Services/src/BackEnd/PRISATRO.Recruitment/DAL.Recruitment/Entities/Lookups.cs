@@ -55,12 +55,16 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int PositionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 
     public class DocumentsTypes
     {
         [Key]
         public int DocumentsTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 
     public class TermAndCondition
@@ -82,5 +86,23 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int CountryCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class Education
+    {
+        [Key]
+        public int EducationCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class Nationality
+    {
+        [Key]
+        public int NationalityCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

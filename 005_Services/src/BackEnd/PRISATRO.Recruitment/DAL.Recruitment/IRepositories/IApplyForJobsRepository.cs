@@ -2,5 +2,6 @@ namespace DAL.Recruitment.IRepositories
 {
     public interface IApplyForJobsRepository<T>
     {
+        IQueryable<T> GetAllQueryable();
     }
 }

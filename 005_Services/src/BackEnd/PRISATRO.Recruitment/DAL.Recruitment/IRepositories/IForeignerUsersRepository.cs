@@ -2,5 +2,6 @@ namespace DAL.Recruitment.IRepositories
 {
     public interface IForeignerUsersRepository<T>
     {
+        IQueryable<T> GetAllQueryable();
     }
 }

@@ -2,5 +2,6 @@ namespace DAL.Recruitment.IRepositories
 {
     public interface IPersonalInterviewStageRepository<T>
     {
+        List<T> GetPersonalInterviewStagesRecJob(int? recruitJobCode);
     }
 }

@@ -1,6 +1,7 @@
 using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.Entities;
 using DAL.Recruitment.IRepositories;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Recruitment.Repositories
 {
@@ -10,6 +11,11 @@ namespace DAL.Recruitment.Repositories
         public ApplyForJobsRepository(RecruitmentContext context)
         {
             _context = context;
+        }
+
+        public IQueryable<ApplyForJob> GetAllQueryable()
+        {
+            return _context.Set<ApplyForJob>().Include(p => p.ForeignerUserNavigation);
         }
     }
 }

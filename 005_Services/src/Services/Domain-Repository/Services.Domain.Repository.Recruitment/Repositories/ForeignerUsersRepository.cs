@@ -1,6 +1,7 @@
 using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.Entities;
 using DAL.Recruitment.IRepositories;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Recruitment.Repositories
 {
@@ -10,6 +11,11 @@ namespace DAL.Recruitment.Repositories
         public ForeignerUsersRepository(RecruitmentContext context)
         {
             _context = context;
+        }
+
+        public IQueryable<ForeignerUser> GetAllQueryable()
+        {
+            return _context.Set<ForeignerUser>().Include(p => p.RecruitEmployees);
         }
     }
 }

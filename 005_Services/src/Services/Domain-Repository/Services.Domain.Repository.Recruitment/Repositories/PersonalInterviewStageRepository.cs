@@ -11,5 +11,13 @@ namespace DAL.Recruitment.Repositories
         {
             _context = context;
         }
+
+        public List<PersonalInterviewStages> GetPersonalInterviewStagesRecJob(int? recruitJobCode)
+        {
+            if (recruitJobCode == null)
+                return _context.Set<PersonalInterviewStages>().ToList();
+            return _context.Set<RecruitJobStages>().Where(p => p.RecruitJobCode == recruitJobCode)
+                .OrderBy(p => p.RecruitJobStageCode).Select(p => p.PersonalInterviewStagesNavigation).ToList();
+        }
     }
 }
