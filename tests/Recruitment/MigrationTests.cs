@@ -12,7 +12,7 @@ namespace Tests.Recruitment
         {
             using var context = Context();
             Assert.Equal(new[] { "20230530100324_AddRecruitJobAndRelatedTables", "20231010133610_AddNotUpdatedSqlAndFixOldAddPropNotInMigration",
-                "20250709101208_updateRecruitEmployeeExperianceRecruitJobCode", "20250930100042_AddRatingAnswerToQuestionTemplateSurvey" }, context.Database.GetAppliedMigrations());
+                "20250709101208_updateRecruitEmployeeExperianceRecruitJobCode", "20250930100042_AddRatingAnswerToQuestionTemplateSurvey", "20251101000000_AddInterviewResultFields" }, context.Database.GetAppliedMigrations());
             foreach (var type in context.Model.GetEntityTypes())
             {
                 var sql = "SELECT \"" + string.Join("\", \"", type.GetProperties().Select(p => p.GetColumnName())) + "\" FROM \"" + type.GetTableName() + "\"";

@@ -8,6 +8,7 @@ namespace SharedKernel.Global.Entities
         public int SecurityUserCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public string Email { get; set; }
     }
 
     public class SystemMenu

@@ -10,17 +10,17 @@ using SharedKernel.BLL;
 using SharedKernel.Global;
 using SharedKernel.Global.Dto;
 using SharedKernel.Recruitment;
-using SST.Dapper;
-using SST.DateUtilities;
-using SST.ExtensionMethods;
-using SST.ExtensionMethods.Paging;
-using SST.Exceptions;
+using SharedKernel.Global.Helper;
+using DALTATO.ExtensionMethods;
+using DALTATO.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Entities = DAL.Recruitment.Entities;
+using ApplicationContext = DAL.Recruitment.ApplicationContext;
 
 namespace BLL.Recruitment.AppServices
 {

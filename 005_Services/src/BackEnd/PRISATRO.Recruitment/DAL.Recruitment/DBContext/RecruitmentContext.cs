@@ -40,7 +40,8 @@ namespace DAL.Recruitment.ApplicationContext
                 typeof(HirinigDetails), typeof(JobOfferParameter), typeof(RecruitJobDocumentType), typeof(DocumentsTypes),
                 typeof(JobOfferParameterGroup), typeof(RecEndorsement), typeof(Position), typeof(RecruitJobOnlineColumn),
                 typeof(RecruitEmployeeExperiance), typeof(QuestionTemplate), typeof(RecruitJobStages), typeof(RecruitJobQuestion),
-                typeof(EmailTemplateLevel), typeof(RecruitJobAnswer), typeof(ForeignerUser), typeof(Notification), typeof(TermAndCondition) })
+                typeof(EmailTemplateLevel), typeof(RecruitJobAnswer), typeof(ForeignerUser), typeof(Notification), typeof(TermAndCondition),
+                typeof(ForeignerJobStages), typeof(EmailTemplate), typeof(JobApplyingStageDetail), typeof(JobApplyingStageFiles) })
                 modelBuilder.Entity(type);
         }
     }

@@ -7,6 +7,9 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int ForeignerUserCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public string Email { get; set; }
         [ForeignKey(nameof(RecruitEmployee.ForeignerUserCode))]
         public List<RecruitEmployee> RecruitEmployees { get; set; } = new();
     }
@@ -23,6 +26,7 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int RecruitEmployeeExperianceCode { get; set; }
+        public int? CompanyDomainCode { get; set; }
     }
 
     [Table("Rec_ApplyForJob")]
@@ -33,6 +37,8 @@ namespace DAL.Recruitment.Entities
         public int RecruitJobCode { get; set; }
         public int ForeignerUserCode { get; set; }
         public bool HaveOffers { get; set; }
+        public int? PersonalInterviewStageCode { get; set; }
+        public bool? PassedStages { get; set; }
     }
 
     public class JobApplyingStages
@@ -52,5 +58,16 @@ namespace DAL.Recruitment.Entities
         public PersonalInterviewStages PersonalInterviewStagesNavigation { get; set; }
         [ForeignKey(nameof(InterviewScheduleCode))]
         public InterviewSchedule InterviewScheduleNavigation { get; set; }
+    }
+
+    public class ForeignerJobStages
+    {
+        [Key]
+        public int ForeignerJobStageCode { get; set; }
+        public int RecruitJobCode { get; set; }
+        public int ForeignerUserCode { get; set; }
+        public int PersonalInterviewStageCode { get; set; }
+        public int StepNumber { get; set; }
+        public string UserCodeResponsibleInterview { get; set; }
     }
 }

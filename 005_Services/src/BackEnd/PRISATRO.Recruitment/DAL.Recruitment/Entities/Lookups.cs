@@ -13,6 +13,8 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int CompanyDomainCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 
     public class ReasonsRejectHiring
@@ -55,6 +57,8 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int PositionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 
     public class DocumentsTypes

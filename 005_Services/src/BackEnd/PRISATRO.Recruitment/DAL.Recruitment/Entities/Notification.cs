@@ -7,6 +7,14 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int NotificationCode { get; set; }
+        public int NotificationTypeCode { get; set; }
+        public int EntityCode { get; set; }
+        public int? PersonalInterviewStageCode { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreationDate { get; set; }
+        public string NotificationUrl { get; set; }
         [ForeignKey(nameof(NotificationUser.NotificationCode))]
         public List<NotificationUser> NotificationUsers { get; set; } = new();
     }

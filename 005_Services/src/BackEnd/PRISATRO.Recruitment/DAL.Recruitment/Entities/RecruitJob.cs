@@ -10,8 +10,11 @@ namespace DAL.Recruitment.Entities
         public int RecruitJobCode { get; set; }
         public byte? GeneralTypeCode { get; set; }
         public int? WorkSiteCode { get; set; }
+        public int PositionCode { get; set; }
         [ForeignKey(nameof(WorkSiteCode))]
         public WorkSite WorkSiteNavigation { get; set; }
+        [ForeignKey(nameof(PositionCode))]
+        public Position PositionNavigation { get; set; }
         [ForeignKey(nameof(Entities.RecruitJobStages.RecruitJobCode))]
         public List<RecruitJobStages> RecruitJobStages { get; set; } = new();
     }
@@ -57,5 +60,16 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int EmailTemplateLevelCode { get; set; }
+    }
+
+    public class EmailTemplate
+    {
+        [Key]
+        public int EmailTemplateCode { get; set; }
+        public int EmailTemplateTypeCode { get; set; }
+        public int? EmailTemplateLevelCode { get; set; }
+        public byte? GeneralTypeCode { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
     }
 }

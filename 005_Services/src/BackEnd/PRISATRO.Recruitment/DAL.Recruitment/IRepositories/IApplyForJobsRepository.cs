@@ -1,6 +1,10 @@
+using DAL.Recruitment.Entities;
+
 namespace DAL.Recruitment.IRepositories
 {
     public interface IApplyForJobsRepository<T>
     {
+        T GetByAppliedJob(int recruitJobCode, int foreignerUserCode);
+        List<ForeignerJobStages> GetForeignerJobStages(int recruitJobCode, int foreignerUserCode);
     }
 }

@@ -2,5 +2,6 @@ namespace DAL.Recruitment.IRepositories
 {
     public interface IConfigParametersRepo
     {
+        string GetConfigParameterValueByKey(string key);
     }
 }

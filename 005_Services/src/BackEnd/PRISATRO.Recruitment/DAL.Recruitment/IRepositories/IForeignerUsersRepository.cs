@@ -2,5 +2,7 @@ namespace DAL.Recruitment.IRepositories
 {
     public interface IForeignerUsersRepository<T>
     {
+        T GetForeignerById(int id);
+        List<T> GetEmailForeignerUser(List<int> ids);
     }
 }

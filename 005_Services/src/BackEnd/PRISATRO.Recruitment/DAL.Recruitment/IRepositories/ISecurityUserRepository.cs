@@ -2,5 +2,6 @@ namespace DAL.Recruitment.IRepositories
 {
     public interface ISecurityUserRepository<T>
     {
+        List<T> GetUsersByIds(List<int> ids);
     }
 }

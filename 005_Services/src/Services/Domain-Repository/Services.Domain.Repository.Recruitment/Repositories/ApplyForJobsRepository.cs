@@ -11,5 +11,15 @@ namespace DAL.Recruitment.Repositories
         {
             _context = context;
         }
+
+        public ApplyForJob GetByAppliedJob(int recruitJobCode, int foreignerUserCode)
+        {
+            return _context.ApplyForJobs.FirstOrDefault(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode);
+        }
+
+        public List<ForeignerJobStages> GetForeignerJobStages(int recruitJobCode, int foreignerUserCode)
+        {
+            return _context.Set<ForeignerJobStages>().Where(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode).OrderBy(p => p.StepNumber).ToList();
+        }
     }
 }

@@ -1,5 +1,7 @@
 using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.IRepositories;
+using DALTATO.Dapper;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Recruitment.Repositories
 {
@@ -9,6 +11,11 @@ namespace DAL.Recruitment.Repositories
         public ConfigParametersRepo(RecruitmentContext context)
         {
             _context = context;
+        }
+
+        public string GetConfigParameterValueByKey(string key)
+        {
+            return DapperDataLayer.Query<string>(_context.Database.GetConnectionString(), string.Format(ConfigParametersKeys.QueryGetConfigParameterValueByKey, key), null).FirstOrDefault();
         }
     }
 }

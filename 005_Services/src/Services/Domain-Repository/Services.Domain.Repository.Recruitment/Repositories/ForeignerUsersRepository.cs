@@ -11,5 +11,15 @@ namespace DAL.Recruitment.Repositories
         {
             _context = context;
         }
+
+        public ForeignerUser GetForeignerById(int id)
+        {
+            return _context.Set<ForeignerUser>().Find(id);
+        }
+
+        public List<ForeignerUser> GetEmailForeignerUser(List<int> ids)
+        {
+            return _context.Set<ForeignerUser>().Where(p => ids.Contains(p.ForeignerUserCode)).ToList();
+        }
     }
 }

@@ -1,6 +1,8 @@
 using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.Entities;
 using DAL.Recruitment.IRepositories;
+using Microsoft.EntityFrameworkCore;
+using SharedKernel.Recruitment;
 
 namespace DAL.Recruitment.Repositories
 {
@@ -10,6 +12,24 @@ namespace DAL.Recruitment.Repositories
         public PersonalInterviewStageRepository(RecruitmentContext context)
         {
             _context = context;
+        }
+
+        public PersonalInterviewStages GetById(int id)
+        {
+            return _context.Set<PersonalInterviewStages>().Find(id);
+        }
+
+        public string GetPersonalInterviewStageName(int personalInterviewStageCode)
+        {
+            return _context.Set<PersonalInterviewStages>().Where(p => p.PersonalInterviewStageCode == personalInterviewStageCode)
+                .Select(p => HeaderDataProperties.IsArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault();
+        }
+
+        public List<EvaluationInterviewStage> GetEvaluationInterviewStage(int? evaluationParameterCode, int? personalInterviewStageCode)
+        {
+            return _context.Set<EvaluationInterviewStage>().Include(p => p.EvaluationParameterNavigation.EvaluationParameterChoices)
+                .Where(p => (evaluationParameterCode == null || p.EvaluationParameterCode == evaluationParameterCode)
+                    && (personalInterviewStageCode == null || p.PersonalInterviewStageCode == personalInterviewStageCode)).ToList();
         }
     }
 }

@@ -10,5 +10,10 @@ namespace DAL.Recruitment.Repositories
         {
             _context = context;
         }
+
+        public List<SharedKernel.Global.Entities.SecurityUser> GetUsersByIds(List<int> ids)
+        {
+            return _context.SecurityUser.Where(p => ids.Contains(p.SecurityUserCode)).ToList();
+        }
     }
 }

@@ -1,0 +1,9 @@
+using DAL.Recruitment;
+
+namespace BLL.Recruitment._IAppServices
+{
+    public interface ILogData
+    {
+        LogData LogData { get; set; }
+    }
+}
