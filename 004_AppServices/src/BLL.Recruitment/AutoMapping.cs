@@ -1,5 +1,6 @@
 using AutoMapper;
 using DAL.Recruitment.Entities;
+using DAL.Recruitment.Models;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Recruitment;
 using SharedKernel.Global.Dto;
@@ -33,6 +34,14 @@ namespace BLL.Recruitment
             CreateMap<ForeignerUser, ForeignerUserDetailsDto>();
             CreateMap<RecruitEmployee, RecruitEmployeeDto>();
             CreateMap<CreateModify, CreateModifyDto>().ReverseMap();
+            CreateMap<CompanyDomain, CompanyDomainDto>().ReverseMap();
+            CreateMap<PagingResult<CompanyDomain>, PagingResult<CompanyDomainDto>>();
+            CreateMap<CandidateApplyingStagesSearch, CandidateApplyingStagesSearchDto>();
+            CreateMap<CandidateApplyingStagesModel, CandidateApplyingStagesDto>();
+            CreateMap<PagingResult<CandidateApplyingStagesModel>, PagingResult<CandidateApplyingStagesDto>>();
+            CreateMap<JobApplyingStageDetail, JobApplyingStageDetailDto>().ReverseMap();
+            CreateMap<JobApplyingStageEvaluation, JobApplyingStageEvaluationDto>().ReverseMap();
+            CreateMap<JobApplyingStageFiles, JobApplyingStageFilesDto>().ReverseMap();
         }
     }
 }

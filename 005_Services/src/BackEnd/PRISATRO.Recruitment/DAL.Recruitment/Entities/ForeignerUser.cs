@@ -27,6 +27,7 @@ namespace DAL.Recruitment.Entities
     {
         [Key]
         public int RecruitEmployeeExperianceCode { get; set; }
+        public int? CompanyDomainCode { get; set; }
     }
 
     [Table("Rec_ApplyForJob")]
@@ -40,6 +41,8 @@ namespace DAL.Recruitment.Entities
         public bool IsSubmitted { get; set; }
         [ForeignKey(nameof(ForeignerUserCode))]
         public ForeignerUser ForeignerUserNavigation { get; set; }
+        public int? PersonalInterviewStageCode { get; set; }
+        public bool? PassedStages { get; set; }
     }
 
     public class JobApplyingStages
@@ -59,5 +62,16 @@ namespace DAL.Recruitment.Entities
         public PersonalInterviewStages PersonalInterviewStagesNavigation { get; set; }
         [ForeignKey(nameof(InterviewScheduleCode))]
         public InterviewSchedule InterviewScheduleNavigation { get; set; }
+    }
+
+    public class ForeignerJobStages
+    {
+        [Key]
+        public int ForeignerJobStageCode { get; set; }
+        public int RecruitJobCode { get; set; }
+        public int ForeignerUserCode { get; set; }
+        public int PersonalInterviewStageCode { get; set; }
+        public int StepNumber { get; set; }
+        public string UserCodeResponsibleInterview { get; set; }
     }
 }

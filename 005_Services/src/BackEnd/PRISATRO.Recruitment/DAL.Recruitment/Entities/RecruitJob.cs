@@ -109,4 +109,15 @@ namespace DAL.Recruitment.Entities
         [Key]
         public int EmailTemplateLevelCode { get; set; }
     }
+
+    public class EmailTemplate
+    {
+        [Key]
+        public int EmailTemplateCode { get; set; }
+        public int EmailTemplateTypeCode { get; set; }
+        public int? EmailTemplateLevelCode { get; set; }
+        public byte? GeneralTypeCode { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+    }
 }

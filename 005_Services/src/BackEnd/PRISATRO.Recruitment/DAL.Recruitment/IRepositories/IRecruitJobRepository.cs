@@ -7,5 +7,6 @@ namespace DAL.Recruitment.IRepositories
         void Add(T entity);
         void Edit(int id, T entity);
         void Remove(T entity);
+        string GetJobName(int recruitJobCode);
     }
 }

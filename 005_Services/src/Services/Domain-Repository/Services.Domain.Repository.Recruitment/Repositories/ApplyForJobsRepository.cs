@@ -17,5 +17,15 @@ namespace DAL.Recruitment.Repositories
         {
             return _context.Set<ApplyForJob>().Include(p => p.ForeignerUserNavigation);
         }
+
+        public ApplyForJob GetByAppliedJob(int recruitJobCode, int foreignerUserCode)
+        {
+            return _context.ApplyForJobs.FirstOrDefault(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode);
+        }
+
+        public List<ForeignerJobStages> GetForeignerJobStages(int recruitJobCode, int foreignerUserCode)
+        {
+            return _context.Set<ForeignerJobStages>().Where(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode).OrderBy(p => p.StepNumber).ToList();
+        }
     }
 }

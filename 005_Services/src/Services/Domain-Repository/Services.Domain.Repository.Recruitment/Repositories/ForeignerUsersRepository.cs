@@ -17,5 +17,15 @@ namespace DAL.Recruitment.Repositories
         {
             return _context.Set<ForeignerUser>().Include(p => p.RecruitEmployees);
         }
+
+        public ForeignerUser GetForeignerById(int id)
+        {
+            return _context.Set<ForeignerUser>().Find(id);
+        }
+
+        public List<ForeignerUser> GetEmailForeignerUser(List<int> ids)
+        {
+            return _context.Set<ForeignerUser>().Where(p => ids.Contains(p.ForeignerUserCode)).ToList();
+        }
     }
 }

@@ -2,6 +2,7 @@ using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.Entities;
 using DAL.Recruitment.IRepositories;
 using Microsoft.EntityFrameworkCore;
+using SharedKernel.Recruitment;
 
 namespace DAL.Recruitment.Repositories
 {
@@ -53,6 +54,12 @@ namespace DAL.Recruitment.Repositories
         public void Remove(RecruitJob entity)
         {
             _context.RecruitJobs.Remove(entity);
+        }
+
+        public string GetJobName(int recruitJobCode)
+        {
+            return _context.RecruitJobs.Where(p => p.RecruitJobCode == recruitJobCode)
+                .Select(p => HeaderDataProperties.IsArabicLanguage ? p.PositionNavigation.Arabic_Name : p.PositionNavigation.Name).FirstOrDefault();
         }
     }
 }
