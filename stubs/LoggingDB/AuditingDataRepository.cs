@@ -38,7 +38,7 @@ namespace LoggingDB
         public List<AuditDataModel> GetLogEntries(List<EntityEntry> entries, LogDataModel logData)
         {
             var date = DateTime.Now;
-            return entries.Select(entry => new AuditDataModel
+            return entries.Where(entry => !entry.Metadata.IsOwned()).Select(entry => new AuditDataModel
             {
                 Entry = entry,
                 TableName = entry.Metadata.GetTableName() ?? entry.Metadata.ClrType.Name,

@@ -92,7 +92,7 @@ namespace Tests.Api
         public async Task CandidatesAreReadWithTheirStagesAndDetails()
         {
             int code = await NewJob();
-            Seed(new ApplyForJob { RecruitJobCode = code, ForeignerUserCode = 2 }, new JobApplyingStages { RecruitJobCode = code, ForeignerUserCode = 2, PersonalInterviewStageCode = 1 });
+            Seed(new ApplyForJob { RecruitJobCode = code, ForeignerUserCode = 2 }, new ForeignerJobStages { RecruitJobCode = code, ForeignerUserCode = 2, PersonalInterviewStageCode = 1, StepNumber = 1 });
             Assert.Equal(2, (await Get<List<ForeignerUserDto>>("GetForeignerUser")).Count);
             Assert.Equal("omar@example.com", (await Get<ForeignerUserDto>("GetForeignerUserByCode/1")).Email);
             Assert.Equal("Lina", Assert.Single(await Get<List<ForeignerUserDto>>($"GetForeignerUserByRecruitJobCode?recruitJobCode={code}")).Name);

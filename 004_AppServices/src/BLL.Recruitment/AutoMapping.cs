@@ -33,6 +33,9 @@ namespace BLL.Recruitment
             CreateMap<ForeignerUser, ForeignerUserDto>();
             CreateMap<ForeignerUser, ForeignerUserDetailsDto>();
             CreateMap<RecruitEmployee, RecruitEmployeeDto>();
+            CreateMap<ForeignerJobStages, ForeignerJobStageDto>()
+                .ForMember(p => p.StageName, options => options.MapFrom(x => x.PersonalInterviewStagesNavigation.Name))
+                .ForMember(p => p.Arabic_StageName, options => options.MapFrom(x => x.PersonalInterviewStagesNavigation.Arabic_Name));
             CreateMap<CreateModify, CreateModifyDto>().ReverseMap();
             CreateMap<CompanyDomain, CompanyDomainDto>().ReverseMap();
             CreateMap<PagingResult<CompanyDomain>, PagingResult<CompanyDomainDto>>();

@@ -196,17 +196,7 @@ namespace BLL.Recruitment.AppServices
 
         public List<ForeignerJobStageDto> GetForeignerJobStage(int recruitJobCode, int foreignerUserCode)
         {
-            return _unitOfWork.JobApplyingStagesRepository.GetAllQueryable()
-                .Where(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode)
-                .OrderBy(p => p.JobApplyingStageCode)
-                .Select(p => new ForeignerJobStageDto
-                {
-                    JobApplyingStageCode = p.JobApplyingStageCode,
-                    PersonalInterviewStageCode = p.PersonalInterviewStageCode,
-                    StageName = p.PersonalInterviewStagesNavigation.Name,
-                    Arabic_StageName = p.PersonalInterviewStagesNavigation.Arabic_Name,
-                    SendToManger = p.SendToManger
-                }).ToList();
+            return _mapper.Map<List<ForeignerJobStageDto>>(_unitOfWork.ApplyForJobsRepository.GetForeignerJobStages(recruitJobCode, foreignerUserCode));
         }
     }
 }

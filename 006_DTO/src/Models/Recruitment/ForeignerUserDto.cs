@@ -21,11 +21,11 @@ namespace Models.Recruitment
 
     public class ForeignerJobStageDto
     {
-        public int JobApplyingStageCode { get; set; }
+        public int ForeignerJobStageCode { get; set; }
         public int PersonalInterviewStageCode { get; set; }
+        public int StepNumber { get; set; }
         public string StageName { get; set; }
         public string Arabic_StageName { get; set; }
-        public bool SendToManger { get; set; }
     }
 
     public class ApplyForJobDto

@@ -73,5 +73,7 @@ namespace DAL.Recruitment.Entities
         public int PersonalInterviewStageCode { get; set; }
         public int StepNumber { get; set; }
         public string UserCodeResponsibleInterview { get; set; }
+        [ForeignKey(nameof(PersonalInterviewStageCode))]
+        public PersonalInterviewStages PersonalInterviewStagesNavigation { get; set; }
     }
 }

@@ -25,7 +25,7 @@ namespace DAL.Recruitment.Repositories
 
         public List<ForeignerJobStages> GetForeignerJobStages(int recruitJobCode, int foreignerUserCode)
         {
-            return _context.Set<ForeignerJobStages>().Where(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode).OrderBy(p => p.StepNumber).ToList();
+            return _context.Set<ForeignerJobStages>().Include(p => p.PersonalInterviewStagesNavigation).Where(p => p.RecruitJobCode == recruitJobCode && p.ForeignerUserCode == foreignerUserCode).OrderBy(p => p.StepNumber).ToList();
         }
     }
 }
