@@ -68,7 +68,7 @@ static string Refused(Action save) => Assert.Throws<CustomException>(save).Messa
 void SeedEmployeeSurveys()
     {
         foreach (var employee in new[] { 7, 8 })
-            Context.Entry(Context.Add(new SecurityUser { SecurityUserCode = employee * 10 }).Entity).Property("EmployeeCode").CurrentValue = employee;
+            Context.Add(new SecurityUser { SecurityUserCode = employee * 10, EmployeeCode = employee });
         Seed(new Employee { EmployeeCode = 7, Name = "Sara" }, new Employee { EmployeeCode = 8, Name = "Omar" },
             new EmployeeRuleFilter { EmployeeRuleFilterId = 1, EmployeeFilter = "Name = 'Sara'" },
             new EmployeeRuleFilter { EmployeeRuleFilterId = 2, EmployeeFilter = "Name = 'Omar'" },

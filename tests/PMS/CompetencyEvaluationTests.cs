@@ -6,6 +6,7 @@ using DALTATO.Exceptions;
 using Models.PMS.PerformanceSystem;
 using Models.PMS.Resource;
 using SharedKernel.Global;
+using SharedKernel.Global.Entities;
 using SharedKernel.PMS;
 using Xunit;
 

@@ -21,6 +21,7 @@ namespace DAL.PMS
             foreach (var type in GetType().Assembly.GetTypes().Where(p => p.IsPublic && p.Namespace == typeof(Entities.PerformanceSystem.Employee).Namespace))
                 modelBuilder.Entity(type);
             modelBuilder.Entity<SharedKernel.Global.Entities.SystemMenu>();
+            modelBuilder.Entity<SharedKernel.Global.Entities.SecurityUser>();
         }
     }
 }

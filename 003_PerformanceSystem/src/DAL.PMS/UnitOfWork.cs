@@ -1,7 +1,6 @@
 using DAL.PMS.Entities.PerformanceSystem;
 using DAL.PMS.Repositories;
-using LoggingDB;
-using Microsoft.EntityFrameworkCore;
+using SharedKernel.Global.Entities;
 
 namespace DAL.PMS
 {
@@ -41,37 +40,7 @@ namespace DAL.PMS
             _context = context;
         }
 
-        public int Commit()
-        {
-            var logEntries = LogData != null && LogData.IsAuditingDataEnabled ? GetLogEntries() : null;
-            int results = _context.SaveChanges();
-            if (logEntries != null && results > 0)
-            {
-                try { new AuditingDataRepository(DAL.Recruitment.ApplicationContext.ConnectionManager.BranchLogConnectionString).Log(logEntries); }
-                catch (Exception) { }
-            }
-            return results;
-        }
-
-        private List<AuditDataModel> GetLogEntries()
-        {
-            try
-            {
-                var entries = _context.ChangeTracker.Entries().Where(p => p.State is EntityState.Added or EntityState.Deleted or EntityState.Modified).ToList();
-                if (entries.Count == 0) return new List<AuditDataModel>();
-                var user = _context.Set<SecurityUser>().Find(LogData.UserCode);
-                var menu = _context.Set<SharedKernel.Global.Entities.SystemMenu>().Find(LogData.MenuCode);
-                (LogData.UserDescription, LogData.UserDescriptionAr, LogData.MenuDescription, LogData.MenuDescriptionAr) = (user.Name, user.Arabic_Name, menu.Name, menu.Arabic_Name);
-                var logDataModel = new LoggingDB.Model.LogDataModel();
-                var auditingData = new AuditingDataRepository(DAL.Recruitment.ApplicationContext.ConnectionManager.BranchLogConnectionString);
-                auditingData.CopyObject(LogData, ref logDataModel);
-                return auditingData.GetLogEntries(entries, logDataModel);
-            }
-            catch (Exception)
-            {
-                return new List<AuditDataModel>();
-            }
-        }
+        public int Commit() => DAL.Recruitment.AuditTrail.Commit(_context, LogData);
 
         public IRepo<AppraisalSettingDetail> AppraisalSettingDetailRepo => new Repo<AppraisalSettingDetail>(_context);
         public IRepo<AppraisalEmployeeperiod> AppraisalEmployeeperiodRepo => new Repo<AppraisalEmployeeperiod>(_context);

@@ -31,7 +31,6 @@ namespace DAL.AdditionalHR.ApplicationContext
         {
             foreach (var type in EntityTypes)
                 modelBuilder.Entity(type);
-            modelBuilder.Entity<SecurityUser>().Property<int?>("EmployeeCode");
         }
     }
 }

@@ -9,6 +9,8 @@ namespace SharedKernel.Global.Entities
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public string Email { get; set; }
+        public int? EmployeeCode { get; set; }
+        public int UserTypeCode { get; set; }
     }
 
     public class SystemMenu

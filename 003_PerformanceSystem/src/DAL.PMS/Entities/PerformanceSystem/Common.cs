@@ -23,16 +23,6 @@ namespace DAL.PMS.Entities.PerformanceSystem
         public int ManagerCode { get; set; }
     }
 
-    public class SecurityUser
-    {
-        [Key]
-        public int SecurityUserCode { get; set; }
-        public int? EmployeeCode { get; set; }
-        public int UserTypeCode { get; set; }
-        public string Name { get; set; }
-        public string Arabic_Name { get; set; }
-        public string Email { get; set; }
-    }
 
     public class UserType
     {

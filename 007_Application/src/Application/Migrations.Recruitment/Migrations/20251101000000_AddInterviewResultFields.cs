@@ -14,7 +14,7 @@ public partial class AddInterviewResultFields : Migration
 
     private static readonly (string Column, string Table)[] Columns =
     {
-        ("Email", "SecurityUser"), ("NeedInvatition", "PersonalInterviewStages"),
+        ("Email", "SecurityUser"), ("EmployeeCode", "SecurityUser"), ("UserTypeCode", "SecurityUser"), ("NeedInvatition", "PersonalInterviewStages"),
         ("MaxValueDegree", "EvaluationParameter"), ("ParameterTypeCode", "EvaluationParameter"), ("IsActive", "EvaluationParameter"),
         ("EvaluationParameterCode", "EvaluationParameterChoice"), ("Description", "EvaluationParameterChoice"), ("IsTrue", "EvaluationParameterChoice"),
         ("EvaluationParameterCode", "EvaluationInterviewStage"), ("PersonalInterviewStageCode", "EvaluationInterviewStage"),
@@ -34,6 +34,8 @@ public partial class AddInterviewResultFields : Migration
             migrationBuilder.AddColumn<string>("Arabic_Name", table, nullable: true);
         }
         migrationBuilder.AddColumn<string>("Email", "SecurityUser", nullable: true);
+        migrationBuilder.AddColumn<int>("EmployeeCode", "SecurityUser", nullable: true);
+        migrationBuilder.AddColumn<int>("UserTypeCode", "SecurityUser", nullable: false, defaultValue: 0);
         migrationBuilder.AddColumn<bool>("NeedInvatition", "PersonalInterviewStages", nullable: false, defaultValue: false);
         migrationBuilder.AddColumn<int>("MaxValueDegree", "EvaluationParameter", nullable: true);
         migrationBuilder.AddColumn<int>("ParameterTypeCode", "EvaluationParameter", nullable: false, defaultValue: 0);
