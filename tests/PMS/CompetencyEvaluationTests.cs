@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests.PMS;
 
-public class CompetencyEvaluationTests
+public class CompetencyEvaluationTests : IDisposable
 {
     private readonly string _dir = Directory.CreateTempSubdirectory("pms").FullName;
     private string Cs => $"Data Source={Path.Combine(_dir, "pms.db")}";
@@ -50,6 +50,12 @@ public class CompetencyEvaluationTests
             new ConfigParameter { ConfigKey = ConfigParametersKeys.EvaluatorNumStartCompetencySignature, ConfigValue = "1" },
             new EmailTemplate { EmailTemplateCode = 502, Subject = "Competency approval", Body = "Please sign @Model.EmployeeName's @Model.EvaluationName @Model.PYear, @Model.PeriodName from @Model.PeriodFrom" });
         db.SaveChanges();
+    }
+
+    public void Dispose()
+    {
+        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+        Directory.Delete(_dir, true);
     }
 
     private IAppEmployeeCompetencyEvaluationAppService Service(DAL.Recruitment.LogData log = null)
