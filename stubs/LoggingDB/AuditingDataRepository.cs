@@ -38,7 +38,7 @@ namespace LoggingDB
         public List<AuditDataModel> GetLogEntries(List<EntityEntry> entries, LogDataModel logData)
         {
             var date = DateTime.Now;
-            return entries.Where(entry => !entry.Metadata.IsOwned()).Select(entry => new AuditDataModel
+            return entries.Where(entry => !entry.Metadata.IsOwned() || !entries.Any(owner => owner.References.Any(r => r.TargetEntry?.Entity == entry.Entity))).Select(entry => new AuditDataModel
             {
                 Entry = entry,
                 TableName = entry.Metadata.GetTableName() ?? entry.Metadata.ClrType.Name,
@@ -82,7 +82,10 @@ namespace LoggingDB
             string.Join(",", entry.Metadata.FindPrimaryKey().Properties.Select(p => entry.Property(p.Name).CurrentValue));
 
         private static string Values(EntityEntry entry, Func<PropertyEntry, object> value) =>
-            JsonSerializer.Serialize(entry.Properties.Where(p => entry.State != EntityState.Modified || p.IsModified)
-                .ToDictionary(p => p.Metadata.Name, value));
+            JsonSerializer.Serialize(entry.Properties.Select(p => (Name: p.Metadata.Name, Property: p))
+                .Concat(entry.References.Where(r => r.TargetEntry?.Metadata.IsOwned() == true).SelectMany(r => r.TargetEntry.Properties
+                    .Where(p => !p.Metadata.IsKey()).Select(p => (Name: r.Metadata.Name + "_" + p.Metadata.Name, Property: p))))
+                .Where(p => entry.State != EntityState.Modified || p.Property.IsModified || p.Property.EntityEntry.State == EntityState.Added)
+                .ToDictionary(p => p.Name, p => value(p.Property)));
     }
 }

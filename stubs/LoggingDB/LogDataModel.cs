@@ -11,8 +11,5 @@ namespace LoggingDB.Model
         public string UserDescriptionAr { get; set; }
         public string MenuDescription { get; set; }
         public string MenuDescriptionAr { get; set; }
-        public string Remarks { get; set; }
-        public string RemarksAr { get; set; }
-        public bool IsAuditingDataEnabled { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using DAL.Recruitment.IRepositories;
+using DAL.Recruitment.Repositories;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.AdditionalHR.UnitOfWork
@@ -8,16 +9,8 @@ namespace DAL.AdditionalHR.UnitOfWork
         void RemoveRange(IEnumerable<T> entities);
     }
 
-    public class Repository<T>(DbContext context) : IRepository<T> where T : class
+    public class Repository<T>(DbContext context) : GenericRepository<T>(context), IRepository<T> where T : class
     {
-        private readonly DbSet<T> _set = context.Set<T>();
-
-        public IEnumerable<T> GetAll() => _set.ToList();
-        public IQueryable<T> GetAllQueryable() => _set;
-        public T GetById(int id) => _set.Find(id);
-        public void Add(T entity) => _set.Add(entity);
-        public void Edit(int id, T entity) => context.Entry(_set.Find(id)).CurrentValues.SetValues(entity);
-        public void Remove(T entity) => _set.Remove(entity);
-        public void RemoveRange(IEnumerable<T> entities) => _set.RemoveRange(entities);
+        public void RemoveRange(IEnumerable<T> entities) => _context.Set<T>().RemoveRange(entities);
     }
 }

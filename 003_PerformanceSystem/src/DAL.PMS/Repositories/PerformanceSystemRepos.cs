@@ -1,4 +1,5 @@
 using DAL.PMS.Entities.PerformanceSystem;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.PMS.Repositories
 {
@@ -24,9 +25,9 @@ namespace DAL.PMS.Repositories
 
     public class AppEmployeeEvaluationRepo : IAppEmployeeEvaluationRepo
     {
-        private readonly PMSContext _context;
+        private readonly DbContext _context;
 
-        public AppEmployeeEvaluationRepo(PMSContext context)
+        public AppEmployeeEvaluationRepo(DbContext context)
         {
             _context = context;
         }

@@ -1,12 +1,10 @@
-using DAL.Recruitment;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Recruitment;
 
 namespace BLL.Recruitment._IAppServices
 {
-    public interface IRecruitJobService
+    public interface IRecruitJobService : ILogData
     {
-        LogData LogData { get; set; }
         IList<RecruitJobDto> GetAll();
         RecruitJobDto GetById(int id);
         int Save(RecruitJobDto model, int id = 0);

@@ -13,8 +13,7 @@ namespace SharedKernel.Global.Helper
         {
             if (string.IsNullOrEmpty(template))
                 return template;
-            string key = template.GetHashCode().ToString();
-            return Engine.CompileRenderStringAsync(key, template, model).GetAwaiter().GetResult();
+            return Engine.CompileRenderStringAsync(template, template, model).GetAwaiter().GetResult();
         }
     }
 }

@@ -1,12 +1,13 @@
 using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.IRepositories;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Recruitment.Repositories
 {
     public class GenericRepository<T> : IGenericRepository<T> where T : class
     {
-        protected readonly RecruitmentContext _context;
-        public GenericRepository(RecruitmentContext context)
+        protected readonly DbContext _context;
+        public GenericRepository(DbContext context)
         {
             _context = context;
         }
