@@ -14,7 +14,7 @@ public partial class AddRatingAnswerToQuestionTemplateSurvey : Migration
         migrationBuilder.CreateTable("RatingAnswer",
             t => new
             {
-                RatingAnswerCode = t.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1").Annotation("Sqlite:Autoincrement", true),
+                RatingAnswerCode = AddRecruitJobAndRelatedTables.Identity(t),
                 QuestionTemplateCode = t.Column<int>(nullable: false),
                 RatingNumber = t.Column<int>(nullable: false),
                 RatingSymbolIcon = t.Column<string>(nullable: true)

@@ -37,7 +37,7 @@ public partial class AddRecruitJobDetailsAndOnlinePublishing : Migration
             migrationBuilder.CreateTable(lookup,
                 t => new
                 {
-                    Key = t.Column<int>(name: lookup + "Code", nullable: false).Annotation("SqlServer:Identity", "1, 1").Annotation("Sqlite:Autoincrement", true),
+                    Key = AddRecruitJobAndRelatedTables.Identity(t, lookup + "Code"),
                     Name = t.Column<string>(nullable: true),
                     Arabic_Name = t.Column<string>(nullable: true)
                 },
@@ -46,7 +46,7 @@ public partial class AddRecruitJobDetailsAndOnlinePublishing : Migration
             migrationBuilder.CreateTable(table,
                 t => new
                 {
-                    Key = t.Column<int>(name: table + "Code", nullable: false).Annotation("SqlServer:Identity", "1, 1").Annotation("Sqlite:Autoincrement", true),
+                    Key = AddRecruitJobAndRelatedTables.Identity(t, table + "Code"),
                     RecruitJobCode = t.Column<int>(nullable: false),
                     LookupCode = t.Column<int>(name: lookup + "Code", nullable: false)
                 },

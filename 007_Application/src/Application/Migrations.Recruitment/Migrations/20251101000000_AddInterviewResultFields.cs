@@ -3,8 +3,6 @@ namespace Migrations.Recruitment.Migrations;
 using DAL.Recruitment.ApplicationContext;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Microsoft.EntityFrameworkCore.Migrations.Operations;
-using Microsoft.EntityFrameworkCore.Migrations.Operations.Builders;
 
 [DbContext(typeof(RecruitmentContext))]
 [Migration("20251101000000_AddInterviewResultFields")]
@@ -22,9 +20,6 @@ public partial class AddInterviewResultFields : Migration
         ("NotificationTypeCode", "Notification"), ("EntityCode", "Notification"), ("PersonalInterviewStageCode", "Notification"), ("Subject", "Notification"),
         ("Body", "Notification"), ("CreatedBy", "Notification"), ("CreationDate", "Notification"), ("NotificationUrl", "Notification")
     };
-
-    private static OperationBuilder<AddColumnOperation> Identity(ColumnsBuilder table) =>
-        table.Column<int>(nullable: false).Annotation("SqlServer:Identity", "1, 1").Annotation("Sqlite:Autoincrement", true);
 
     protected override void Up(MigrationBuilder migrationBuilder)
     {
@@ -67,7 +62,7 @@ public partial class AddInterviewResultFields : Migration
         migrationBuilder.CreateTable("EmailTemplate",
             t => new
             {
-                EmailTemplateCode = Identity(t),
+                EmailTemplateCode = AddRecruitJobAndRelatedTables.Identity(t),
                 EmailTemplateTypeCode = t.Column<int>(nullable: false),
                 EmailTemplateLevelCode = t.Column<int>(nullable: true),
                 GeneralTypeCode = t.Column<byte>(nullable: true),
@@ -78,7 +73,7 @@ public partial class AddInterviewResultFields : Migration
         migrationBuilder.CreateTable("ForeignerJobStages",
             t => new
             {
-                ForeignerJobStageCode = Identity(t),
+                ForeignerJobStageCode = AddRecruitJobAndRelatedTables.Identity(t),
                 RecruitJobCode = t.Column<int>(nullable: false),
                 ForeignerUserCode = t.Column<int>(nullable: false),
                 PersonalInterviewStageCode = t.Column<int>(nullable: false),
@@ -89,7 +84,7 @@ public partial class AddInterviewResultFields : Migration
         migrationBuilder.CreateTable("JobApplyingStageDetail",
             t => new
             {
-                JobApplyingStageDetailCode = Identity(t),
+                JobApplyingStageDetailCode = AddRecruitJobAndRelatedTables.Identity(t),
                 JobApplyingStageCode = t.Column<int>(nullable: false),
                 FromTime = t.Column<TimeSpan>(nullable: true),
                 AttendTime = t.Column<TimeSpan>(nullable: true),
@@ -103,7 +98,7 @@ public partial class AddInterviewResultFields : Migration
         migrationBuilder.CreateTable("JobApplyingStageEvaluation",
             t => new
             {
-                JobApplyingStageEvaluationCode = Identity(t),
+                JobApplyingStageEvaluationCode = AddRecruitJobAndRelatedTables.Identity(t),
                 JobApplyingStageDetailCode = t.Column<int>(nullable: false),
                 EvaluationInterviewStageCode = t.Column<int>(nullable: false),
                 ParameterValue = t.Column<string>(nullable: true)
@@ -116,7 +111,7 @@ public partial class AddInterviewResultFields : Migration
         migrationBuilder.CreateTable("Rec_JobApplyingStageFiles",
             t => new
             {
-                JobApplyingStageFileCode = Identity(t),
+                JobApplyingStageFileCode = AddRecruitJobAndRelatedTables.Identity(t),
                 JobApplyingStageCode = t.Column<int>(nullable: false),
                 FileName = t.Column<string>(nullable: true)
             },

@@ -24,7 +24,7 @@ namespace Migrations.Recruitment.Migrations
             ("ForeignerUser", "ForeignerUserCode"), ("Notification", "NotificationCode")
         };
 
-        private static OperationBuilder<AddColumnOperation> Identity(ColumnsBuilder table, string name = null) =>
+        internal static OperationBuilder<AddColumnOperation> Identity(ColumnsBuilder table, string name = null) =>
             table.Column<int>(name: name, nullable: false).Annotation("SqlServer:Identity", "1, 1").Annotation("Sqlite:Autoincrement", true);
 
         protected override void Up(MigrationBuilder migrationBuilder)
