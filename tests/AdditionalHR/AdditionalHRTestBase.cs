@@ -1,37 +1,25 @@
-using AutoMapper;
-using BLL.AdditionalHR;
 using DAL.AdditionalHR.ApplicationContext;
-using DAL.AdditionalHR.UnitOfWork;
-using Microsoft.Data.Sqlite;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Tests.AdditionalHR;
 
-public abstract class AdditionalHRTestBase : IDisposable
+public abstract class AdditionalHRTestBase : ProgramTest
 {
-    private readonly string _dir = Directory.CreateTempSubdirectory().FullName;
+    private readonly IServiceProvider _scope;
     protected readonly AdditionalHRContext Context;
-    protected readonly IUnitOfWork UnitOfWork;
-    protected readonly IMapper Mapper = new MapperConfiguration(c => c.AddProfile<AutoMapping>()).CreateMapper();
 
     protected AdditionalHRTestBase()
     {
-        AppConfiguration.BranchConnectionString = $"Data Source={Path.Combine(_dir, "hr.db")}";
-        Context = new AdditionalHRContext(AppConfiguration.BranchConnectionString);
-        Context.Database.EnsureCreated();
-        UnitOfWork = new DAL.AdditionalHR.UnitOfWork.UnitOfWork(Context);
+        _scope = Factory.Services.CreateScope().ServiceProvider;
+        Context = Service<AdditionalHRContext>();
     }
+
+    protected T Service<T>() => _scope.GetRequiredService<T>();
 
     protected void Seed(params object[] rows)
     {
         Context.AddRange(rows);
         Context.SaveChanges();
         Context.ChangeTracker.Clear();
-    }
-
-    public void Dispose()
-    {
-        Context.Dispose();
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_dir, true);
     }
 }

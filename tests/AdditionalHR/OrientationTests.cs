@@ -1,4 +1,3 @@
-using BLL.AdditionalHR.AppService.Orientations;
 using BLL.AdditionalHR.IAppSerivce.Orientations;
 using DAL.AdditionalHR.Entities;
 using DAL.AdditionalHR.Entities.Orientations;
@@ -12,8 +11,8 @@ namespace Tests.AdditionalHR;
 
 public class OrientationTests : AdditionalHRTestBase
 {
-IOrientationAppService Orientations => new OrientationAppService(UnitOfWork, Mapper);
-IEmployeeOrientationAppService EmployeeOrientations => new EmployeeOrientationAppService(UnitOfWork, Mapper);
+IOrientationAppService Orientations => Service<IOrientationAppService>();
+IEmployeeOrientationAppService EmployeeOrientations => Service<IEmployeeOrientationAppService>();
 
     public OrientationTests()
     {

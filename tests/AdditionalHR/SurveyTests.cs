@@ -1,9 +1,9 @@
-using BLL.AdditionalHR.AppService.Survey;
 using BLL.AdditionalHR.IAppSerivce.Survey;
 using DAL.AdditionalHR.Entities;
 using DAL.AdditionalHR.Entities.Survey;
 using DALTATO.Exceptions;
 using DALTATO.ExtensionMethods.Paging;
+using Microsoft.EntityFrameworkCore;
 using Models.AdditionalHR.Survey;
 using Models.AdditionalHR.Survey.Resource;
 using SharedKernel.Global.Dto;
@@ -14,9 +14,9 @@ namespace Tests.AdditionalHR;
 
 public class SurveyTests : AdditionalHRTestBase
 {
-ISurveyTypeAppService Types => new SurveyTypeAppService(UnitOfWork, Mapper) { LogData = null };
-ISurveyCategoryAppService Categories => new SurveyCategoryAppService(UnitOfWork, Mapper) { LogData = null };
-IEmployeeSurveyAppService EmployeeSurveys => new EmployeeSurveyAppService(UnitOfWork, Mapper);
+ISurveyTypeAppService Types => Service<ISurveyTypeAppService>();
+ISurveyCategoryAppService Categories => Service<ISurveyCategoryAppService>();
+IEmployeeSurveyAppService EmployeeSurveys => Service<IEmployeeSurveyAppService>();
 
 static QuickSearchDto Search(string text, int page, int size) =>
         new() { IsQuickSearch = text != null, SrchQuickSearch = text, PagingRequest = new PagingRequest { PageNumber = page, PageSize = size } };
@@ -51,6 +51,18 @@ static string Refused(Action save) => Assert.Throws<CustomException>(save).Messa
         Assert.Equal(2, Categories.GetAllSearch(Search("ص", 1, 10)).Items.Single().SurveyCategoryCode);
         Categories.Delete(1);
         Assert.Equal(["Health"], Categories.GetAll().Select(c => c.Name));
+    }
+
+    [Fact]
+    public void ATypeOrCategoryInUseIsNotDeleted()
+    {
+        Seed(new SurveyCategory { Name = "Work" });
+        Seed(new SurveyType { SurveyTypeCode = 1, Name = "Annual", SurveyTypeCategories = [new() { SurveyCategoryCode = 1 }] }, new Survey { Name = "Pulse", SurveyTypeCode = 1 });
+        Assert.Throws<DbUpdateException>(() => Types.Delete(1));
+        Context.ChangeTracker.Clear();
+        Assert.Throws<DbUpdateException>(() => Categories.Delete(1));
+        Context.ChangeTracker.Clear();
+        Assert.Equal(("Pulse", 1, 1), (Context.Set<Survey>().Single().Name, Context.Set<SurveyTypeCategory>().Count(), Context.Set<SurveyCategory>().Count()));
     }
 
     [Fact]

@@ -1,26 +1,18 @@
 using DAL.Recruitment.ApplicationContext;
 using DAL.Recruitment.Entities;
-using Microsoft.AspNetCore.Hosting;
-using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.Data.Sqlite;
 using Models.Recruitment;
 using SharedKernel.Global.Entities;
 using System.Net.Http.Json;
 
 namespace Tests.Api
 {
-    public abstract class ApiTest : IDisposable
+    public abstract class ApiTest : ProgramTest
     {
-        protected readonly string Folder = Directory.CreateTempSubdirectory("api").FullName;
-        private readonly WebApplicationFactory<Program> _factory;
         protected readonly HttpClient Client;
 
         protected ApiTest()
         {
-            _factory = new WebApplicationFactory<Program>().WithWebHostBuilder(b => b
-                .UseSetting("ConnectionStrings:Branch", $"Data Source={Path.Combine(Folder, "branch.db")}")
-                .UseSetting("ConnectionStrings:BranchLog", $"Data Source={Path.Combine(Folder, "log.db")}"));
-            Client = _factory.CreateClient();
+            Client = Factory.CreateClient();
             Client.BaseAddress = new Uri(Client.BaseAddress, "api/RecruitJob/");
             Client.DefaultRequestHeaders.Add("UserCode", "5");
             Seed(new Position { Name = "Accountant" }, new Position { Name = "Nurse", Arabic_Name = "ممرض" },
@@ -48,12 +40,5 @@ namespace Tests.Api
         protected Task<T> Get<T>(string url) => Client.GetFromJsonAsync<T>(url);
 
         protected async Task<T> Post<T>(string url, object body) => await (await Client.PostAsJsonAsync(url, body)).Content.ReadFromJsonAsync<T>();
-
-        public void Dispose()
-        {
-            _factory.Dispose();
-            SqliteConnection.ClearAllPools();
-            Directory.Delete(Folder, true);
-        }
     }
 }

@@ -115,7 +115,7 @@ namespace Tests.Api
         public async Task AWriteLandsInTheAuditTrailWithTheActingUserAndMenu()
         {
             int code = await NewJob();
-            using var log = new SqliteConnection($"Data Source={Path.Combine(Folder, "log.db")}");
+            using var log = new SqliteConnection($"Data Source={Path.Combine(Folder, "BranchLog.db")}");
             var rows = log.Query<AuditDataModel>("SELECT TableName, Action, KeyValues, UserCode, UserDescription, MenuCode FROM AuditData").ToList();
             Assert.Contains(rows, p => (p.TableName, p.Action, p.KeyValues, p.UserCode, p.UserDescription, p.MenuCode) == ("RecruitJob", "Added", $"{code}", 5, "Sara", 3102));
             Assert.Equal(2, rows.Count(p => p.TableName == "RecruitJobEducation"));

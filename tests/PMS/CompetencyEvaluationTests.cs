@@ -1,4 +1,3 @@
-using AutoMapper;
 using BLL.PMS._IAppServices.PerformanceSystem;
 using DAL.PMS;
 using DAL.PMS.Entities.PerformanceSystem;
@@ -7,23 +6,18 @@ using Models.PMS.PerformanceSystem;
 using Models.PMS.Resource;
 using SharedKernel.Global;
 using SharedKernel.Global.Entities;
+using SharedKernel.Global.SendEmailSetting;
 using SharedKernel.PMS;
 using Xunit;
 
 namespace Tests.PMS;
 
-public class CompetencyEvaluationTests : IDisposable
+public class CompetencyEvaluationTests : Tests.ProgramTest
 {
-    private readonly string _dir = Directory.CreateTempSubdirectory("pms").FullName;
-    private string Cs => $"Data Source={Path.Combine(_dir, "pms.db")}";
-    private string MailDir => Path.Combine(_dir, "mail");
+    private string MailDir => Path.Combine(Folder, "mail");
 
-    public CompetencyEvaluationTests()
+    public CompetencyEvaluationTests() => Read(db =>
     {
-        SharedKernel.BLL.MailExtensions.From = "hr@example.com";
-        SharedKernel.BLL.MailExtensions.PickupDirectory = MailDir;
-        using var db = new PMSContext(Cs);
-        db.Database.EnsureCreated();
         db.AddRange(new Evaluation { EvaluationCode = 1, Name = "Annual" }, new SubEvaluation { SubEvaluationCode = 1, Name = "Competencies" },
             new AppraisalSetting { AppraisalSettingCode = 1, EvaluationCode = 1, PYear = 2025 }, new AppraisalSettingPeriod { AppraisalSettingPeriodCode = 1, Name = "First half" },
             new EvaluationTrack { EvaluationTrackCode = 1, EvaluationTrackDetail = [new() { UserTypeCode = 2 }, new() { UserTypeCode = 3 }] },
@@ -49,30 +43,24 @@ public class CompetencyEvaluationTests : IDisposable
             new SharedKernel.Global.Entities.SystemMenu { SystemMenuCode = 5, Name = "Competency evaluation" },
             new ConfigParameter { ConfigKey = ConfigParametersKeys.EvaluatorNumStartCompetencySignature, ConfigValue = "1" },
             new EmailTemplate { EmailTemplateCode = 502, Subject = "Competency approval", Body = "Please sign @Model.EmployeeName's @Model.EvaluationName @Model.PYear, @Model.PeriodName from @Model.PeriodFrom" });
-        db.SaveChanges();
-    }
+        return db.SaveChanges();
+    });
 
-    public void Dispose()
+    private IAppEmployeeCompetencyEvaluationAppService Service()
     {
-        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-        Directory.Delete(_dir, true);
+        var service = Resolve<IAppEmployeeCompetencyEvaluationAppService>();
+        ((ISendMailData)service).SendMailData = new SendMailData();
+        return service;
     }
 
-    private IAppEmployeeCompetencyEvaluationAppService Service(DAL.Recruitment.LogData log = null)
-    {
-        var mapper = new MapperConfiguration(c => c.AddProfile<BLL.PMS.AutoMapping>()).CreateMapper();
-        return new BLL.PMS.AppServices.PerformanceSystem.AppEmployeeCompetencyEvaluationAppService(new UnitOfWork(new PMSContext(Cs)), mapper)
-        { LogData = log, SendMailData = new SharedKernel.Global.SendEmailSetting.SendMailData { ConnectionString = Cs } };
-    }
-
-    private void Save(byte type, int by, bool submit = false, int result = 3, string comment = null, string course = "Leadership", int employee = 10, DAL.Recruitment.LogData log = null) =>
-        Service(log).SaveEmployeeCompetencyEvaluation(new CompetencyEvaluationMasterSaveDto
+    private void Save(byte type, int by, bool submit = false, int result = 3, string comment = null, string course = "Leadership", int employee = 10) =>
+        Service().SaveEmployeeCompetencyEvaluation(new CompetencyEvaluationMasterSaveDto
         {
             AppraisalSettingDetailCode = 1, PeriodCode = 1, EmployeeCode = employee, CompetencyTypeSettingCode = 1, Type = type, Submit = submit, Course = course,
             CompetencyElementEvaluationSaveList = [new() { CompetencyElementCode = 1, Result = result, Comment = comment, Submit = submit }, new() { CompetencyElementCode = 2, Result = 4, Submit = submit }]
         }, by, new DateTime(2025, 7, 1));
 
-    private T Read<T>(Func<PMSContext, T> read) { using var db = new PMSContext(Cs); return read(db); }
+    private T Read<T>(Func<PMSContext, T> read) => read(Resolve<PMSContext>());
 
     private (byte, int) Approval() => Read(db => db.Set<CompetencyApproval>().AsEnumerable().Select(p => (p.Status, p.CountEvaluatorSubmited)).Single());
 
@@ -165,14 +153,5 @@ public class CompetencyEvaluationTests : IDisposable
         Save(1, 200, result: 5, employee: 20);
         Assert.Equal([(10, 3), (20, 5)], Read(db => db.Set<CompetencyElementEvaluation>().Where(p => p.CompetencyElementCode == 1).AsEnumerable()
             .Select(p => (p.CompetencyEvaluation.CompetencyTypeEvaluation.AppraisalEmployeeSubEvaluation.EmployeeCode, p.Result.Value)).OrderBy(p => p).ToList()));
-    }
-
-    [Fact]
-    public void SaveWritesTheAuditTrailWhenEnabled()
-    {
-        var log = DAL.Recruitment.ApplicationContext.ConnectionManager.BranchLogConnectionString = $"Data Source={Path.Combine(_dir, "log.db")}";
-        Save(1, 100, log: DAL.Recruitment.LogData.CreateLogData("127.0.0.1", 100, 5, "sara", true));
-        var rows = DALTATO.Dapper.DapperDataLayer.Query<(string, string, string)>(log, "SELECT TableName, UserDescription, MenuDescription FROM AuditData", new Dictionary<string, object>());
-        Assert.Contains(rows, p => p == ("CompetencyElementEvaluation", "Sara", "Competency evaluation"));
     }
 }

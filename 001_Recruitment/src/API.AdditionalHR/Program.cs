@@ -15,9 +15,9 @@ using DAL.AdditionalHR.ApplicationContext;
 var builder = WebApplication.CreateBuilder(args);
 builder.Services.AddDbContext<RecruitmentContext>(options => options.UseSqlite(ConnectionManager.BranchConnectionString));
 builder.Services.AddScoped<IUnitOfWork, UnitOfWork>();
-builder.Services.AddScoped(_ => new AdditionalHRContext(ConnectionManager.BranchConnectionString));
+builder.Services.AddScoped(_ => new AdditionalHRContext(DAL.AdditionalHR.ApplicationContext.AppConfiguration.BranchConnectionString));
 builder.Services.AddScoped<DAL.AdditionalHR.UnitOfWork.IUnitOfWork, DAL.AdditionalHR.UnitOfWork.UnitOfWork>();
-builder.Services.AddScoped(_ => new DAL.PMS.PMSContext(ConnectionManager.BranchConnectionString));
+builder.Services.AddScoped(services => new DAL.PMS.PMSContext(services.GetRequiredService<IConfiguration>().GetConnectionString("PMS")));
 builder.Services.AddScoped<DAL.PMS.IUnitOfWork, DAL.PMS.UnitOfWork>();
 builder.Services.AddAutoMapper(config =>
 {
@@ -39,7 +39,7 @@ builder.Services.AddControllers();
 var app = builder.Build();
 ConnectionManager.BranchConnectionString = app.Configuration.GetConnectionString("Branch");
 ConnectionManager.BranchLogConnectionString = app.Configuration.GetConnectionString("BranchLog");
-DAL.AdditionalHR.ApplicationContext.AppConfiguration.BranchConnectionString = ConnectionManager.BranchConnectionString;
+DAL.AdditionalHR.ApplicationContext.AppConfiguration.BranchConnectionString = app.Configuration.GetConnectionString("AdditionalHR");
 DAL.Recruitment.ApplicationContext.AppConfiguration.RecruitmentFolderInterviewResult = app.Configuration["Recruitment:RecruitmentFolderInterviewResult"];
 DAL.Recruitment.ApplicationContext.AppConfiguration.EmailFilesInterviewResultFolder = app.Configuration["Recruitment:EmailFilesInterviewResultFolder"];
 DAL.Recruitment.ApplicationContext.AppConfiguration.EmailFilesRecruitmentUserInterviewFolder = app.Configuration["Recruitment:EmailFilesRecruitmentUserInterviewFolder"];
@@ -47,7 +47,11 @@ DAL.Recruitment.ApplicationContext.AppConfiguration.UrlEncryptionKey = app.Confi
 SharedKernel.BLL.MailExtensions.From = app.Configuration["Mail:From"];
 SharedKernel.BLL.MailExtensions.PickupDirectory = app.Configuration["Mail:PickupDirectory"];
 using (var scope = app.Services.CreateScope())
+{
     scope.ServiceProvider.GetRequiredService<RecruitmentContext>().Database.Migrate();
+    scope.ServiceProvider.GetRequiredService<AdditionalHRContext>().Database.EnsureCreated();
+    scope.ServiceProvider.GetRequiredService<DAL.PMS.PMSContext>().Database.EnsureCreated();
+}
 app.MapControllers();
 app.Run();
 

@@ -31,6 +31,8 @@ namespace DAL.AdditionalHR.ApplicationContext
         {
             foreach (var type in EntityTypes)
                 modelBuilder.Entity(type);
+            modelBuilder.Entity<Survey>().HasOne(p => p.SurveyType).WithMany().OnDelete(DeleteBehavior.Restrict);
+            modelBuilder.Entity<SurveyTypeCategory>().HasOne<SurveyCategory>().WithMany().HasForeignKey(p => p.SurveyCategoryCode).OnDelete(DeleteBehavior.Restrict);
         }
     }
 }
