@@ -53,10 +53,10 @@ public class CompetencyEvaluationTests : Tests.ProgramTest
         return service;
     }
 
-    private void Save(byte type, int by, bool submit = false, int result = 3, string comment = null, string course = "Leadership", int employee = 10) =>
+    private void Save(byte type, int by, bool submit = false, int result = 3, string comment = null, string course = "Leadership", int employee = 10, int competency = 1) =>
         Service().SaveEmployeeCompetencyEvaluation(new CompetencyEvaluationMasterSaveDto
         {
-            AppraisalSettingDetailCode = 1, PeriodCode = 1, EmployeeCode = employee, CompetencyTypeSettingCode = 1, Type = type, Submit = submit, Course = course,
+            AppraisalSettingDetailCode = 1, PeriodCode = 1, EmployeeCode = employee, CompetencyTypeSettingCode = competency, Type = type, Submit = submit, Course = course,
             CompetencyElementEvaluationSaveList = [new() { CompetencyElementCode = 1, Result = result, Comment = comment, Submit = submit }, new() { CompetencyElementCode = 2, Result = 4, Submit = submit }]
         }, by, new DateTime(2025, 7, 1));
 
@@ -153,5 +153,15 @@ public class CompetencyEvaluationTests : Tests.ProgramTest
         Save(1, 200, result: 5, employee: 20);
         Assert.Equal([(10, 3), (20, 5)], Read(db => db.Set<CompetencyElementEvaluation>().Where(p => p.CompetencyElementCode == 1).AsEnumerable()
             .Select(p => (p.CompetencyEvaluation.CompetencyTypeEvaluation.AppraisalEmployeeSubEvaluation.EmployeeCode, p.Result.Value)).OrderBy(p => p).ToList()));
+    }
+
+    [Fact]
+    public void EachCompetencyOfTheSettingKeepsItsOwnResults()
+    {
+        Read(db => { db.AddRange(new Competency { CompetencyCode = 2, Name = "Speaking" }, new CompetencyTypeSetting { CompetencyTypeSettingCode = 2, CompetencySettingCode = 1, CompetencyCode = 2 }); return db.SaveChanges(); });
+        Save(1, 100);
+        Save(2, 200, result: 5, competency: 2);
+        Assert.Equal([(1, 100, 3), (2, 200, 5)], Read(db => db.Set<CompetencyElementEvaluation>().Where(p => p.CompetencyElementCode == 1).AsEnumerable()
+            .Select(p => (p.CompetencyEvaluation.CompetencyTypeSettingCode, p.EvaluationBy, p.Result.Value)).OrderBy(p => p).ToList()));
     }
 }

@@ -11,7 +11,9 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                 new CompetencyTypeEvaluation
                 {
                     Audit = new SharedKernel.Global.Entities.CreateModify { CreatedBy = actionBy, CreationDate = dateTime },
-                    CompetencyEvaluations = new List<CompetencyEvaluation> { new CompetencyEvaluation { CompetencyTypeSettingCode = competencyEvaluation.CompetencyTypeSettingCode } }
+                    CompetencyEvaluations = _unitOfWork.CompetencyTypeSettingRepo.GetAllQueryable()
+                        .Where(p => p.CompetencySetting.AppraisalSettingDetailCode == competencyEvaluation.AppraisalSettingDetailCode)
+                        .Select(p => new CompetencyEvaluation { CompetencyTypeSettingCode = p.CompetencyTypeSettingCode }).ToList()
                 }
             };
         }
