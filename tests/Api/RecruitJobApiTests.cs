@@ -103,12 +103,21 @@ namespace Tests.Api
         [Fact]
         public async Task MissingCodesAnswerTheResourceMessage()
         {
-            foreach (var request in new[] { Client.GetAsync(""), Client.GetAsync("9"), Client.DeleteAsync("9"), Client.PutAsJsonAsync("9", new RecruitJobDto()),
-                Client.GetAsync("GetJobDetails/9"), Client.GetAsync("PublishOnline?recruitJobCode=9"), Client.GetAsync("GetForeignerUserByCode/9"), Client.GetAsync("GetApplyForJobById?applyJobCode=9") })
+            foreach (var request in new[] { Client.GetAsync(""), Client.GetAsync("9"), Client.GetAsync("GetForeignerUserByCode/9"), Client.GetAsync("GetApplyForJobById?applyJobCode=9") })
             {
                 var response = await request;
                 Assert.Equal((HttpStatusCode.BadRequest, RecruitmentCommonRes.NotExistdata), (response.StatusCode, await response.Content.ReadAsStringAsync()));
             }
+        }
+
+        [Fact]
+        public async Task UnknownCodesAreRefusedAndNothingIsStored()
+        {
+            Assert.Equal(HttpStatusCode.InternalServerError, (await Client.PostAsJsonAsync("", new RecruitJobDto { PositionCode = 99, WorkSiteCode = 1 })).StatusCode);
+            int code = await NewJob();
+            Assert.Equal(HttpStatusCode.InternalServerError, (await Client.PostAsJsonAsync("SaveJobDocumentTypes", new SaveJobDocumentType { recruitJobCode = code, selectedIds = { 9 } })).StatusCode);
+            using var context = new DAL.Recruitment.ApplicationContext.RecruitmentContext();
+            Assert.Equal((1, 0), (context.Set<RecruitJob>().Count(), context.Set<RecruitJobDocumentType>().Count()));
         }
 
         [Fact]

@@ -156,6 +156,17 @@ namespace Tests.InterviewResults
         }
 
         [Fact]
+        public void APassCorrectingAFailMovesTheCandidateOnAndNotifiesTheNextStage()
+        {
+            var model = SeedInterview();
+            model.ResultStatus = 2;
+            Service().SaveInterviewResult(model);
+            model.ResultStatus = 1;
+            Service().SaveInterviewResult(model);
+            Assert.Equal(((bool?)null, "Omar is ready for Technical interview"), (Context().ApplyForJobs.Single().PassedStages, Context().Set<Notification>().Single().Body));
+        }
+
+        [Fact]
         public void WithMailsAfterTheFinalStageAPassedStageIsNotMailedToTheCandidate()
         {
             var model = SeedInterview();

@@ -41,9 +41,9 @@ namespace Tests.Recruitment
                 uow.LogData = LogData.CreateLogData("10.0.0.7", 1, 1, @"HR\sara", enabled);
                 uow.CompanySizeRepository.Add(new CompanySize());
                 Assert.Equal(1, uow.Commit());
-                Assert.False(File.Exists(Path.Combine(Folder, "log.db")));
                 ConnectionManager.BranchLogConnectionString = $"Data Source={Path.Combine(Folder, "missing", "log.db")}";
             }
+            Assert.False(File.Exists(Path.Combine(Folder, "log.db")));
             Assert.Equal(2, Context().Set<CompanySize>().Count());
         }
     }

@@ -28,11 +28,13 @@ namespace Tests.Recruitment
         public JobApplyingStages Seed()
         {
             using var context = Context();
+            var interviewStage = new PersonalInterviewStages();
             var stage = new JobApplyingStages
             {
-                RecruitJobNavigation = new RecruitJob { GeneralTypeCode = 3, WorkSiteNavigation = new WorkSite { CountryNavigation = new Country() }, RecruitJobStages = { new() } },
+                RecruitJobNavigation = new RecruitJob { GeneralTypeCode = 3, WorkSiteNavigation = new WorkSite { CountryNavigation = new Country() }, PositionNavigation = new Position(),
+                    RecruitJobStages = { new() { PersonalInterviewStagesNavigation = interviewStage } } },
                 ForeignerUserNavigation = new ForeignerUser { RecruitEmployees = { new() } },
-                PersonalInterviewStagesNavigation = new PersonalInterviewStages(),
+                PersonalInterviewStagesNavigation = interviewStage,
                 InterviewScheduleNavigation = new InterviewSchedule()
             };
             context.AddRange(stage, new ApplyForJob { RecruitJobCode = 1, ForeignerUserCode = 1 }, new SecurityUser { Name = "Sara", Arabic_Name = "سارة" },

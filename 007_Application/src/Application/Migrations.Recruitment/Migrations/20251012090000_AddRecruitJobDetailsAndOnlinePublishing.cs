@@ -21,12 +21,8 @@ public partial class AddRecruitJobDetailsAndOnlinePublishing : Migration
         migrationBuilder.AddColumn<string>("Email", "ForeignerUser", nullable: true);
         migrationBuilder.AddColumn<string>("Mobile", "RecruitEmployee", nullable: true);
         migrationBuilder.AddColumn<bool>("IsSubmitted", "Rec_ApplyForJob", nullable: false, defaultValue: false);
-        migrationBuilder.AddColumn<int>("PersonalInterviewStageCode", "RecruitJobStages", nullable: false, defaultValue: 0);
-        migrationBuilder.AddColumn<int>("RecruitJobCode", "RecruitJobDocumentType", nullable: false, defaultValue: 0);
-        migrationBuilder.AddColumn<int>("DocumentsTypeCode", "RecruitJobDocumentType", nullable: false, defaultValue: 0);
         migrationBuilder.AddColumn<int>("RecruitJobCode", "RecruitJobOnlineColumn", nullable: false, defaultValue: 0);
         migrationBuilder.AddColumn<string>("ColumnName", "RecruitJobOnlineColumn", nullable: true);
-        migrationBuilder.AddColumn<int>("PositionCode", "RecruitJob", nullable: false, defaultValue: 0);
         migrationBuilder.AddColumn<string>("JobDescription", "RecruitJob", nullable: true);
         migrationBuilder.AddColumn<bool>("IsOnline", "RecruitJob", nullable: false, defaultValue: false);
         migrationBuilder.AddColumn<int>("Audit_CreatedBy", "RecruitJob", nullable: true);
@@ -65,13 +61,10 @@ public partial class AddRecruitJobDetailsAndOnlinePublishing : Migration
             migrationBuilder.DropTable(table);
         migrationBuilder.DropTable("Nationality");
         migrationBuilder.DropTable("Education");
-        foreach (var column in new[] { "PositionCode", "JobDescription", "IsOnline", "Audit_CreatedBy", "Audit_CreationDate", "Audit_ModifiedBy", "Audit_ModificationDate" })
+        foreach (var column in new[] { "JobDescription", "IsOnline", "Audit_CreatedBy", "Audit_CreationDate", "Audit_ModifiedBy", "Audit_ModificationDate" })
             migrationBuilder.DropColumn(column, "RecruitJob");
         migrationBuilder.DropColumn("RecruitJobCode", "RecruitJobOnlineColumn");
         migrationBuilder.DropColumn("ColumnName", "RecruitJobOnlineColumn");
-        migrationBuilder.DropColumn("RecruitJobCode", "RecruitJobDocumentType");
-        migrationBuilder.DropColumn("DocumentsTypeCode", "RecruitJobDocumentType");
-        migrationBuilder.DropColumn("PersonalInterviewStageCode", "RecruitJobStages");
         migrationBuilder.DropColumn("IsSubmitted", "Rec_ApplyForJob");
         migrationBuilder.DropColumn("Mobile", "RecruitEmployee");
         migrationBuilder.DropColumn("Email", "ForeignerUser");

@@ -18,7 +18,7 @@ namespace Migrations.Recruitment.Migrations
             ("EvaluationParameterChoice", "EvaluationParameterChoiceCode"), ("EvaluationInterviewStage", "EvaluationInterviewStageCode"),
             ("ParameterType", "ParameterTypeCode"), ("HirinigDetails", "HirinigDetailCode"), ("RecEndorsement", "EndorsementCode"),
             ("RecruitJobQuestion", "RecruitJobQuestionCode"), ("RecruitJobAnswer", "RecruitJobAnswerCode"),
-            ("RecruitJobDocumentType", "RecruitJobDocumentTypeCode"), ("RecruitJobOnlineColumn", "RecruitJobOnlineColumnCode"),
+            ("RecruitJobOnlineColumn", "RecruitJobOnlineColumnCode"),
             ("QuestionTemplate", "QuestionTemplateCode"), ("EmailTemplateLevel", "EmailTemplateLevelCode"), ("JobOfferParameter", "JobOfferParameterCode"),
             ("JobOfferParameterGroup", "JobOfferParameterGroupCode"), ("RecruitEmployeeExperiance", "RecruitEmployeeExperianceCode"),
             ("ForeignerUser", "ForeignerUserCode"), ("Notification", "NotificationCode")
@@ -56,23 +56,39 @@ namespace Migrations.Recruitment.Migrations
                 {
                     RecruitJobCode = Identity(t),
                     GeneralTypeCode = t.Column<byte>(nullable: true),
-                    WorkSiteCode = t.Column<int>(nullable: true)
+                    WorkSiteCode = t.Column<int>(nullable: true),
+                    PositionCode = t.Column<int>(nullable: false)
                 },
                 constraints: t =>
                 {
                     t.PrimaryKey("PK_RecruitJob", x => x.RecruitJobCode);
                     t.ForeignKey("FK_RecruitJob_WorkSite", x => x.WorkSiteCode, "WorkSite", "WorkSiteCode");
+                    t.ForeignKey("FK_RecruitJob_Position", x => x.PositionCode, "Position", "PositionCode");
+                });
+            migrationBuilder.CreateTable("RecruitJobDocumentType",
+                t => new
+                {
+                    RecruitJobDocumentTypeCode = Identity(t),
+                    RecruitJobCode = t.Column<int>(nullable: false),
+                    DocumentsTypeCode = t.Column<int>(nullable: false)
+                },
+                constraints: t =>
+                {
+                    t.PrimaryKey("PK_RecruitJobDocumentType", x => x.RecruitJobDocumentTypeCode);
+                    t.ForeignKey("FK_RecruitJobDocumentType_DocumentsTypes", x => x.DocumentsTypeCode, "DocumentsTypes", "DocumentsTypeCode");
                 });
             migrationBuilder.CreateTable("RecruitJobStages",
                 t => new
                 {
                     RecruitJobStageCode = Identity(t),
-                    RecruitJobCode = t.Column<int>(nullable: false)
+                    RecruitJobCode = t.Column<int>(nullable: false),
+                    PersonalInterviewStageCode = t.Column<int>(nullable: false)
                 },
                 constraints: t =>
                 {
                     t.PrimaryKey("PK_RecruitJobStages", x => x.RecruitJobStageCode);
                     t.ForeignKey("FK_RecruitJobStages_RecruitJob", x => x.RecruitJobCode, "RecruitJob", "RecruitJobCode", onDelete: ReferentialAction.Cascade);
+                    t.ForeignKey("FK_RecruitJobStages_PersonalInterviewStages", x => x.PersonalInterviewStageCode, "PersonalInterviewStages", "PersonalInterviewStageCode");
                 });
             migrationBuilder.CreateTable("RecruitEmployee",
                 t => new
@@ -164,7 +180,7 @@ namespace Migrations.Recruitment.Migrations
         protected override void Down(MigrationBuilder migrationBuilder)
         {
             foreach (var name in new[] { "NotificationUser", "RecruitJobOfferParameter", "JobOfferDetail", "JobOffer", "JobApplyingStages", "Rec_ApplyForJob",
-                "RecruitEmployee", "RecruitJobStages", "RecruitJob", "WorkSite", "SystemMenu", "SecurityUser" })
+                "RecruitEmployee", "RecruitJobStages", "RecruitJobDocumentType", "RecruitJob", "WorkSite", "SystemMenu", "SecurityUser" })
                 migrationBuilder.DropTable(name);
             foreach (var (name, _) in KeyOnlyTables.Reverse())
                 migrationBuilder.DropTable(name);

@@ -88,7 +88,10 @@ namespace DAL.Recruitment.Repositories
             if (next == null)
                 applyForJob.PassedStages = true;
             else
+            {
                 applyForJob.PersonalInterviewStageCode = next.PersonalInterviewStageCode;
+                applyForJob.PassedStages = null;
+            }
         }
     }
 }
