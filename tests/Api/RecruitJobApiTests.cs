@@ -123,11 +123,16 @@ namespace Tests.Api
         [Fact]
         public async Task AWriteLandsInTheAuditTrailWithTheActingUserAndMenu()
         {
+            Seed(new SharedKernel.Global.Entities.SystemMenu { SystemMenuCode = 3101, Name = "Job details" });
             int code = await NewJob();
+            await Get<int>($"PublishOnline?recruitJobCode={code}");
+            await Post<object>("SaveJobDocumentTypes", new SaveJobDocumentType { recruitJobCode = code, selectedIds = { 1 } });
             using var log = new SqliteConnection($"Data Source={Path.Combine(Folder, "BranchLog.db")}");
             var rows = log.Query<AuditDataModel>("SELECT TableName, Action, KeyValues, UserCode, UserDescription, MenuCode FROM AuditData").ToList();
             Assert.Contains(rows, p => (p.TableName, p.Action, p.KeyValues, p.UserCode, p.UserDescription, p.MenuCode) == ("RecruitJob", "Added", $"{code}", 5, "Sara", 3102));
             Assert.Equal(2, rows.Count(p => p.TableName == "RecruitJobEducation"));
+            Assert.Contains(rows, p => (p.TableName, p.Action, p.MenuCode) == ("RecruitJob", "Modified", 3101));
+            Assert.Contains(rows, p => (p.TableName, p.Action, p.MenuCode) == ("RecruitJobDocumentType", "Added", 3101));
         }
     }
 }

@@ -212,12 +212,14 @@ namespace API.AdditionalHR.Controllers.Recruitment
         /// </summary>
         /// <param name="recruitJobCode">The recruitment job code.</param>
         /// <returns>Returns the online job code.</returns>
+        [DALTATOPermissionAction((int)RecruitmentMenuCodeEnum.RecruitJob_Details, (int)RecruitmentMenuCodeEnum.RecruitJob_Edit)]
         [Route("PublishOnline")]
         [HttpGet]
         public async Task<IActionResult> PublishOnline(int recruitJobCode)
         {
             try
             {
+                _appService.LogData = LogData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
                 int result = _appService.PublishOnline(recruitJobCode);
                 return GetOk(result);
             }
@@ -578,11 +580,13 @@ namespace API.AdditionalHR.Controllers.Recruitment
         /// </summary>
         /// <param name="dto"><see cref="SaveJobDocumentType"/></param>
         /// <returns></returns>
+        [DALTATOPermissionAction((int)RecruitmentMenuCodeEnum.RecruitJob_Details, (int)RecruitmentMenuCodeEnum.RecruitJob_Edit)]
         [HttpPost("SaveJobDocumentTypes")]
         public async Task<IActionResult> SaveJobDocumentTypes(SaveJobDocumentType dto)
         {
             try
             {
+                _appService.LogData = LogData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
                 _appService.SaveJobDocumentTypes(dto.recruitJobCode, dto.selectedIds);
                 return GetOk(HttpStatusCode.OK);
             }
