@@ -28,16 +28,21 @@ IEmployeeOrientationAppService EmployeeOrientations => Service<IEmployeeOrientat
             new QuestionTemplate { QuestionTypeCode = 4 },
             new QuestionTemplate { QuestionTypeCode = 5, Name = "Choice", MultiChoiceAnswers = { new() { AnswerDescription = "Yes", IsTrue = true }, new() { AnswerDescription = "No" } } },
             new QuestionTemplate { QuestionTypeCode = 7, RankingAnswers = { new() { RankingAnswerCorrect = 2 }, new() { RankingAnswerCorrect = 1 } } },
+            new QuestionTemplate { QuestionTypeCode = 1 },
             new ClosedAnswer { QuestionTemplateCode = 1, AnswerValue = 1 });
         Seed(
             new NumRangeAnswer { QuestionTemplateCode = 2, FromNumber = 10, ToNumber = 20 },
             new DateRangeAnswer { QuestionTemplateCode = 3, FromDate = new DateTime(2024, 1, 1), ToDate = new DateTime(2024, 12, 31) },
             new OrientationsQuestion { OrientationCode = 1, OrientationFileCode = 1, QuestionTemplateCode = 1, AnswerGrade = 5 },
-            new OrientationsQuestion { OrientationCode = 1, OrientationFileCode = 2, QuestionTemplateCode = 4, AnswerGrade = 5 });
+            new OrientationsQuestion { OrientationCode = 1, OrientationFileCode = 2, QuestionTemplateCode = 4, AnswerGrade = 5 },
+            new OrientationsQuestion { OrientationCode = 1, QuestionTemplateCode = 2, AnswerGrade = 2 },
+            new OrientationsQuestion { OrientationCode = 1, QuestionTemplateCode = 3, AnswerGrade = 3 },
+            new OrientationsQuestion { OrientationCode = 1, QuestionTemplateCode = 5, AnswerGrade = 4 },
+            new OrientationsQuestion { OrientationCode = 1, QuestionTemplateCode = 6, AnswerGrade = 5 });
     }
 
 void Answer(params string[] answers) => EmployeeOrientations.SaveOrientationQuestionAnswer(answers.Select((answer, i) => new OrientationQuestionAnswerDto
-        { OrientationCode = 1, EmployeCode = 7, QuestionTemplateCode = i + 1, QuestionTypeCode = new[] { 2, 3, 4, 5, 7 }[i], QuestionAnswer = answer, AnswerGrade = 5 }).ToList());
+        { OrientationCode = 1, EmployeCode = 7, QuestionTemplateCode = i + 1, QuestionTypeCode = new[] { 2, 3, 4, 5, 7, 1 }[i], QuestionAnswer = answer, IsTrue = true, AnswerGrade = 50 }).ToList());
 
 decimal[] Grades() => Context.Set<OrientationQuestionAnswer>().OrderBy(a => a.QuestionTemplateCode).AsEnumerable().Select(a => a.AnswerGrade).ToArray();
 
@@ -71,9 +76,9 @@ decimal[] Grades() => Context.Set<OrientationQuestionAnswer>().OrderBy(a => a.Qu
     [Fact]
     public void AnswersAreGradedByQuestionTypeAndReplaced()
     {
-        Answer("1", "25", "2024-06-01", "2", "2,1");
-        Assert.Equal([5m, 0m, 5m, 0m, 5m], Grades());
-        Answer("0", "15", "2025-01-01", "1", "1,2");
-        Assert.Equal([0m, 5m, 0m, 5m, 0m], Grades());
+        Answer("1", "25", "2024-06-01", "2", "2,1", "Yes");
+        Assert.Equal([5m, 0m, 3m, 0m, 4m, 0m], Grades());
+        Answer("0", "15", "2025-01-01", "1", "1,2", "Yes");
+        Assert.Equal([0m, 2m, 0m, 5m, 0m, 0m], Grades());
     }
 }

@@ -28,7 +28,7 @@ static string Refused(Action save) => Assert.Throws<CustomException>(save).Messa
     {
         Seed(new SurveyCategory { Name = "Work", Arabic_Name = "ع" }, new SurveyCategory { Name = "Life", Arabic_Name = "ح" });
         Types.Save(new SurveyTypeDto { Name = "A review", Arabic_Name = "س", SurveyTypeCategories = [new() { SurveyCategoryCode = 1 }] });
-        Types.Save(new SurveyTypeDto { Name = "B review", Arabic_Name = "خ", WithoutCategories = true });
+        Types.Save(new SurveyTypeDto { Name = "B review", Arabic_Name = "خ", WithoutCategories = true, SurveyTypeCategories = [new() { SurveyCategoryCode = 2 }] });
         Types.Save(new SurveyTypeDto { SurveyTypeCode = 1, Name = "C review", Arabic_Name = "س", SurveyTypeCategories = [new() { SurveyCategoryCode = 2 }] }, 1);
 
         var type = Types.GetById(1);
@@ -36,6 +36,7 @@ static string Refused(Action save) => Assert.Throws<CustomException>(save).Messa
         var page = Types.GetAllSearch(Search("review", 2, 1));
         Assert.Equal(("B review", 2), (page.Items.Single().Name, page.TotalCount));
         Assert.Equal("B review", Types.GetSurveyTypesWithoutCategories().Single().Name);
+        Assert.Empty(Types.GetById(2).SurveyTypeCategories);
         Types.Delete(2);
         Assert.Equal(["C review"], Types.GetAll().Select(t => t.Name));
     }

@@ -121,6 +121,7 @@ namespace BLL.AdditionalHR.AppService.Orientations
             {
                 try
                 {
+                    item.IsTrue = null;
                     if (item.QuestionTypeCode == 2)//closed
                     {
                         int intAnswer = Convert.ToInt32(item.QuestionAnswer);
@@ -155,7 +156,10 @@ namespace BLL.AdditionalHR.AppService.Orientations
                         item.IsTrue = isCorrectAnswer;
                     }
 
-                    item.AnswerGrade = item.IsTrue == true ? item.AnswerGrade : 0; 
+                    var answerGrade = _unitOfWork.Repository<OrientationsQuestion>().GetAllQueryable()
+                        .Where(p => p.OrientationCode == item.OrientationCode && p.QuestionTemplateCode == item.QuestionTemplateCode)
+                        .Select(p => p.AnswerGrade).FirstOrDefault();
+                    item.AnswerGrade = item.IsTrue == true ? answerGrade : 0; 
                     
                     Save(item);
                    

@@ -56,8 +56,8 @@ namespace BLL.AdditionalHR.AppService.Survey
         {
             _unitOfWork.LogData = this.LogData;
             CheckValidation(model);
-            var x = _mapper.Map<SurveyType>(model);
             if (model.WithoutCategories)model.SurveyTypeCategories = null;
+            var x = _mapper.Map<SurveyType>(model);
             if (id == 0)
                 _unitOfWork.Repository<SurveyType>().Add(x);
             else
