@@ -37,6 +37,7 @@ public class CompetencyEvaluationTests : Tests.ProgramTest
             new Employee { EmployeeCode = 10, Name = "Sara", PositionCode = 7 }, new Employee { EmployeeCode = 20, Name = "Omar" }, new Employee { EmployeeCode = 30, Name = "Huda" },
             new EmployeeManager { EmployeeCode = 10, UserTypeCode = 2, ManagerCode = 20 }, new EmployeeManager { EmployeeCode = 10, UserTypeCode = 3, ManagerCode = 30 },
             new UserType { UserTypeCode = 2, Name = "Direct manager", Arabic_Name = "المدير المباشر" }, new UserType { UserTypeCode = 3, Name = "HR manager" },
+            new UserType { UserTypeCode = 51, Name = "Committee", HaveEmployee = true },
             new SecurityUser { SecurityUserCode = 100, EmployeeCode = 10, Name = "Sara" },
             new SecurityUser { SecurityUserCode = 200, EmployeeCode = 20, Name = "Omar", Email = "omar@example.com" },
             new SecurityUser { SecurityUserCode = 300, EmployeeCode = 30, Name = "Huda", Email = "huda@example.com" },
@@ -140,6 +141,7 @@ public class CompetencyEvaluationTests : Tests.ProgramTest
         Assert.Equal([2], service.GetSpecificUserListCompetencyTypeSettingDetailCode(1, 10));
         Assert.Empty(service.GetSpecificUserListCompetencyTypeSettingDetailCode(1, 20));
         Assert.Equal(200, service.GetEmployeeByUserType(20, 2, null));
+        Assert.Equal((0, 0, 0), (service.GetEmployeeByUserType(0, 51, null), service.GetEmployeeByUserType(null, 2, null), service.GetEmployeeByUserType(0, 15, null)));
         Assert.Equal("Direct manager", service.GetUserTypeName(2));
         HeaderDataProperties.CurrentLanguage = Languages.Arabic;
         try { Assert.Equal(("المدير المباشر", "العمل الجماعي"), (service.GetUserTypeName(2), service.GetCompetencySelfEvaluation(1, 100, 1).Single().CompetencyName)); }
@@ -161,7 +163,9 @@ public class CompetencyEvaluationTests : Tests.ProgramTest
         Read(db => { db.AddRange(new Competency { CompetencyCode = 2, Name = "Speaking" }, new CompetencyTypeSetting { CompetencyTypeSettingCode = 2, CompetencySettingCode = 1, CompetencyCode = 2 }); return db.SaveChanges(); });
         Save(1, 100);
         Save(2, 200, result: 5, competency: 2);
-        Assert.Equal([(1, 100, 3), (2, 200, 5)], Read(db => db.Set<CompetencyElementEvaluation>().Where(p => p.CompetencyElementCode == 1).AsEnumerable()
+        Read(db => { db.Add(new CompetencyTypeSetting { CompetencyTypeSettingCode = 3, CompetencySettingCode = 1, CompetencyCode = 2 }); return db.SaveChanges(); });
+        Save(2, 200, result: 4, competency: 3);
+        Assert.Equal([(1, 100, 3), (2, 200, 5), (3, 200, 4)], Read(db => db.Set<CompetencyElementEvaluation>().Where(p => p.CompetencyElementCode == 1).AsEnumerable()
             .Select(p => (p.CompetencyEvaluation.CompetencyTypeSettingCode, p.EvaluationBy, p.Result.Value)).OrderBy(p => p).ToList()));
     }
 }

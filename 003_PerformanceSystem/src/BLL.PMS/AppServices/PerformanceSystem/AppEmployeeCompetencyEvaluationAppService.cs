@@ -196,6 +196,20 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                         .Where(p => p.CompetencyTypeSettingCode == competencyEvaluation.CompetencyTypeSettingCode)
                         .FirstOrDefault();
 
+                    if (competencyEvaluationEntity == null)
+                    {
+                        competencyEvaluationEntity = new DAL.PMS.Entities.PerformanceSystem.CompetencyEvaluation()
+                        {
+                            CompetencyTypeEvaluationCode = appraisalEmployeeSubEvaluation.CompetencyTypeEvaluations.First().CompetencyTypeEvaluationCode,
+                            CompetencyTypeSettingCode = competencyEvaluation.CompetencyTypeSettingCode,
+                            CompetencyElementEvaluations = new List<DAL.PMS.Entities.PerformanceSystem.CompetencyElementEvaluation>(),
+                            CompetencyEvaluationCourses = new List<DAL.PMS.Entities.PerformanceSystem.CompetencyEvaluationCourse>()
+                        };
+
+                        _unitOfWork.CompetencyEvaluationRepo.Add(competencyEvaluationEntity);
+                        _unitOfWork.Commit();
+                    }
+
                     var savedElementEvaluations = competencyEvaluationEntity.CompetencyElementEvaluations.Where(p => p.EvaluationBy == actionBy).ToList();
 
                     if (savedElementEvaluations != null && savedElementEvaluations.Count > 0)
@@ -324,7 +338,8 @@ namespace BLL.PMS.AppServices.PerformanceSystem
 
                 var firstApprovalUserCode = signatures.Where(p => p.StepNumber == 1).Select(p => p.UserCode).FirstOrDefault();
 
-                SendMailAndNotfToFirstApprovalInTrack(competencyEvaluation, firstApprovalUserCode, actionBy);
+                if (newCompetencyApproval.Status == 1)
+                    SendMailAndNotfToFirstApprovalInTrack(competencyEvaluation, firstApprovalUserCode, actionBy);
             }
 
             _unitOfWork.Commit();
@@ -530,7 +545,8 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                 {
                     var emp = _unitOfWork.EmployeeRepo.GetById(employeeTypeId.GetValueOrDefault());
 
-                    userCode = _unitOfWork.SecurityUserRepo.GetAllQueryable().Where(p => p.EmployeeCode == emp.EmployeeCode).Select(p => p.SecurityUserCode).FirstOrDefault();
+                    if (emp != null)
+                        userCode = _unitOfWork.SecurityUserRepo.GetAllQueryable().Where(p => p.EmployeeCode == emp.EmployeeCode).Select(p => p.SecurityUserCode).FirstOrDefault();
                 }
                 else if (!userId.HasValue)
                 {
@@ -543,13 +559,14 @@ namespace BLL.PMS.AppServices.PerformanceSystem
             }
             else if (userType == 15 && (employeeTypeId == 0 || !employeeTypeId.HasValue))
             {
-                userCode = _unitOfWork.SecurityUserRepo.GetById(userId.GetValueOrDefault()).SecurityUserCode;
+                userCode = _unitOfWork.SecurityUserRepo.GetById(userId.GetValueOrDefault())?.SecurityUserCode ?? 0;
             }
             else
             {
                 var emp = _unitOfWork.EmployeeRepo.GetById(employeeTypeId.GetValueOrDefault());
 
-                userCode = _unitOfWork.SecurityUserRepo.GetAllQueryable().Where(p => p.EmployeeCode == emp.EmployeeCode).Select(p => p.SecurityUserCode).FirstOrDefault();
+                if (emp != null)
+                    userCode = _unitOfWork.SecurityUserRepo.GetAllQueryable().Where(p => p.EmployeeCode == emp.EmployeeCode).Select(p => p.SecurityUserCode).FirstOrDefault();
             }
 
             return userCode;
