@@ -1,4 +1,5 @@
 using DAL.Recruitment.Entities;
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 
 namespace Tests.Recruitment
@@ -70,6 +71,14 @@ namespace Tests.Recruitment
                 uow.Commit();
                 Assert.Equal(1, repo.GetAllQueryable().Count());
             }
+        }
+
+        [Fact]
+        public void AConfigParameterIsReadByItsKey()
+        {
+            Context().Database.ExecuteSqlRaw("INSERT INTO ConfigParameter VALUES ('Rec_Manager''s approval', 'true')");
+            using var uow = UnitOfWork();
+            Assert.Equal("true", uow.ConfigParameterRepository.GetConfigParameterValueByKey("Rec_Manager's approval"));
         }
 
         [Fact]

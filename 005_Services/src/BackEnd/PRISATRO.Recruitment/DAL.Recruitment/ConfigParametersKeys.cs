@@ -2,7 +2,7 @@ namespace DAL.Recruitment
 {
     public static class ConfigParametersKeys
     {
-        public static string QueryGetConfigParameterValueByKey => "SELECT ConfigValue FROM ConfigParameter WHERE ConfigKey='{0}'";
+        public static string QueryGetConfigParameterValueByKey => "SELECT ConfigValue FROM ConfigParameter WHERE ConfigKey=@ConfigKey";
         public static string Rec_ManagerScheduleinterviews => "Rec_ManagerScheduleInterviews";
         public static string Rec_DisplayGeneralQuestion => "Rec_DisplayGeneralQuestion";
         public static string RecHireCandidateRequest => "RecHireCandidateRequest";

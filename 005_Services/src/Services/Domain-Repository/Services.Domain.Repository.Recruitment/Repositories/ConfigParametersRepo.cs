@@ -15,7 +15,7 @@ namespace DAL.Recruitment.Repositories
 
         public string GetConfigParameterValueByKey(string key)
         {
-            return DapperDataLayer.Query<string>(_context.Database.GetConnectionString(), string.Format(ConfigParametersKeys.QueryGetConfigParameterValueByKey, key), null).FirstOrDefault();
+            return DapperDataLayer.Query<string>(_context.Database.GetConnectionString(), ConfigParametersKeys.QueryGetConfigParameterValueByKey, new Dictionary<string, object> { { "ConfigKey", key } }).FirstOrDefault();
         }
     }
 }
