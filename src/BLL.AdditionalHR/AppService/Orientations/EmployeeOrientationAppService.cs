@@ -8,6 +8,7 @@ using DAL.AdditionalHR.UnitOfWork;
 using DAL.Recruitment.Entities;
 using Microsoft.EntityFrameworkCore;
 using Models.AdditionalHR.Orientation;
+using SharedKernel.AdditionalHR;
 using SharedKernel.AdditionalHR.Dtos;
 using SharedKernel.Global;
 using SharedKernel.Global.Resource;
@@ -122,31 +123,31 @@ namespace BLL.AdditionalHR.AppService.Orientations
                 try
                 {
                     item.IsTrue = null;
-                    if (item.QuestionTypeCode == 2)//closed
+                    if (item.QuestionTypeCode == (int)QuestionTypes.ClosedQuestion)
                     {
                         int intAnswer = Convert.ToInt32(item.QuestionAnswer);
                         var isCorrect = IsClosedAnswerCorrect(item.QuestionTemplateCode, intAnswer);
                         item.IsTrue = isCorrect;
                     }
-                    if (item.QuestionTypeCode == 3)//numRange
+                    if (item.QuestionTypeCode == (int)QuestionTypes.NumRangeQuestion)
                     {
                         int intAnswer = Convert.ToInt32(item.QuestionAnswer);
                         var isCorrect = IsNumRangeAnswerCorrect(item.QuestionTemplateCode, intAnswer);
                         item.IsTrue = isCorrect;
                     }
-                    if (item.QuestionTypeCode == 4)//dateRange
+                    if (item.QuestionTypeCode == (int)QuestionTypes.DateRangeQuestion)
                     {
                         DateTime Answer = Convert.ToDateTime(item.QuestionAnswer);
                         var isCorrect = IsDateRangeAnswerCorrect(item.QuestionTemplateCode, Answer);
                         item.IsTrue = isCorrect;
                     }
-                    if (item.QuestionTypeCode == 5)//multiChoice
+                    if (item.QuestionTypeCode == (int)QuestionTypes.MultiChoiceQuestion)
                     {
                         int intAnswer = Convert.ToInt32(item.QuestionAnswer);
                         var isCorrect =IsMultiChoiceAnswerCorrect(item.QuestionTemplateCode,intAnswer);
                         item.IsTrue = isCorrect;
                     }
-                    if (item.QuestionTypeCode == 7)//ranking
+                    if (item.QuestionTypeCode == (int)QuestionTypes.RankingQuestions)
                     {
                         var questionAnswersDal = (item.QuestionAnswer??"").Split(',')
                             .Where(a => !string.IsNullOrWhiteSpace(a))

@@ -4,6 +4,7 @@ using System.Linq;
 using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 using DALTATO.ExtensionMethods;
+using Models.PMS.PerformanceSystem;
 
 namespace BLL.PMS.AppServices.PerformanceSystem
 {
@@ -51,7 +52,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
 
             List<int> competencyTypeSettingCodes = _unitOfWork.CompetencyTypeSettingDetailRepo.GetAllQueryable()
                 .Where(p => p.CompetencyTypeSetting.CompetencySetting.AppraisalSettingDetailCode == appraisalSettingDetailCode)
-                .Where(p => p.EvaluationTypeCode == 2)
+                .Where(p => p.EvaluationTypeCode == (byte)CompetencyEvaluationTypeEnum.Manager)
                 .Select(p => p.CompetencyTypeSettingCode).ToList();
 
             foreach (var code in competencyTypeSettingCodes)
@@ -130,9 +131,9 @@ namespace BLL.PMS.AppServices.PerformanceSystem
         public void SaveEmployeeCompetencyEvaluation(Models.PMS.PerformanceSystem.CompetencyEvaluationMasterSaveDto competencyEvaluation, int actionBy, DateTime dateTime)
         {
             _unitOfWork.LogData = LogData;
-            if (competencyEvaluation.Type != 1)
+            if (competencyEvaluation.Type != (byte)CompetencyEvaluationTypeEnum.Self)
             {
-                CheckValidationMandatoryComment(competencyEvaluation, 2);
+                CheckValidationMandatoryComment(competencyEvaluation, (byte)CompetencyEvaluationTypeEnum.Manager);
                 CheckHaveCompetencyApprovalPendingORApproved(competencyEvaluation);
 
                 if (competencyEvaluation.Submit)
@@ -140,7 +141,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
             }
             else
             {
-                CheckValidationMandatoryComment(competencyEvaluation, 1);
+                CheckValidationMandatoryComment(competencyEvaluation, (byte)CompetencyEvaluationTypeEnum.Self);
             }
 
             var appraisalSettingDetail = _unitOfWork.AppraisalSettingDetailRepo.GetById(competencyEvaluation.AppraisalSettingDetailCode);
@@ -425,8 +426,8 @@ namespace BLL.PMS.AppServices.PerformanceSystem
         {
             var degreeMandatoryComment = _unitOfWork.CompetencyTypeSettingDetailRepo.GetAllQueryable()
                 .Where(p => p.CompetencyTypeSetting.CompetencyTypeSettingCode == competencyEvaluation.CompetencyTypeSettingCode)
-                .WhereIf(type == 2, p => p.EvaluationTypeCode == 2)
-                .WhereIf(type == 1, p => p.EvaluationTypeCode == 1)
+                .WhereIf(type == (byte)CompetencyEvaluationTypeEnum.Manager, p => p.EvaluationTypeCode == (byte)CompetencyEvaluationTypeEnum.Manager)
+                .WhereIf(type == (byte)CompetencyEvaluationTypeEnum.Self, p => p.EvaluationTypeCode == (byte)CompetencyEvaluationTypeEnum.Self)
                 .Select(p => p.DegreeMandatoryComment)
                 .FirstOrDefault();
 
