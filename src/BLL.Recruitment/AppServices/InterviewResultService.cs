@@ -333,14 +333,14 @@ namespace BLL.Recruitment.AppServices
 
                     var lstRecUser = foreignerJobStageForNext.UserCodeResponsibleInterview.Split(',').Select(int.Parse).ToList();
 
-                    var toMailXList = GetToUserMailingList(lstRecUser);
+                    var toMailList = GetToUserMailingList(lstRecUser);
 
 
-                    if (toMailXList != null && toMailXList.Any())
+                    if (toMailList != null && toMailList.Any())
                     {
 
                         connectionString.SendMailWithEmbeddedImages(
-                            toMailXList,
+                            toMailList,
                             null, null, null,
                             emailTemplateReadySch.Subject,
                             emailTemplateReadySch.Body,

@@ -502,8 +502,8 @@ namespace API.AdditionalHR.Controllers.Recruitment
         {
             try
             {
-                var recruitJobNationalties = _appService.GetRecruitJobEducations(recruitJobCode);
-                return GetOk(recruitJobNationalties);
+                var recruitJobEducations = _appService.GetRecruitJobEducations(recruitJobCode);
+                return GetOk(recruitJobEducations);
 
             }
             catch (Exception ex)
@@ -544,8 +544,8 @@ namespace API.AdditionalHR.Controllers.Recruitment
         {
             try
             {
-                var recruitJobNationalties = _appService.GetJobDetails(id);
-                return GetOk(recruitJobNationalties);
+                var jobDetails = _appService.GetJobDetails(id);
+                return GetOk(jobDetails);
             }
             catch (Exception ex)
             {

@@ -33,18 +33,18 @@ namespace BLL.AdditionalHR.AppService.Survey
 
         private bool CheckIfUserInSurvey(int surveycode, int? employeeCode)
         {
-            var cnt = 0;
+            var securityUserCode = 0;
 
-            var filted = _unitOfWork.Repository<DAL.AdditionalHR.Entities.Survey.Survey>().GetById(surveycode).EmployeeRuleFilterId;
+            var employeeRuleFilterId = _unitOfWork.Repository<DAL.AdditionalHR.Entities.Survey.Survey>().GetById(surveycode).EmployeeRuleFilterId;
 
-            var filterText = DapperDataLayer.Query<string>(AppConfiguration.BranchConnectionString, @"select EmployeeFilter from EmployeeRuleFilter where EmployeeRuleFilterId = @EmployeeRuleFilterId", new Dictionary<string, object> { { "EmployeeRuleFilterId", filted } }).FirstOrDefault();
-            int? empolyeeCode = _unitOfWork.EmployeeRepo.GetSurveyEmployeeFilterByEmployee(filterText, AppConfiguration.CurrentLanguage, employeeCode);
+            var filterText = DapperDataLayer.Query<string>(AppConfiguration.BranchConnectionString, @"select EmployeeFilter from EmployeeRuleFilter where EmployeeRuleFilterId = @EmployeeRuleFilterId", new Dictionary<string, object> { { "EmployeeRuleFilterId", employeeRuleFilterId } }).FirstOrDefault();
+            int? filteredEmployeeCode = _unitOfWork.EmployeeRepo.GetSurveyEmployeeFilterByEmployee(filterText, AppConfiguration.CurrentLanguage, employeeCode);
 
-            if (empolyeeCode is > 0)
+            if (filteredEmployeeCode is > 0)
             {
-                cnt = DapperDataLayer.Query<int>(AppConfiguration.BranchConnectionString, @"SELECT SecurityUserCode FROM SecurityUser  where EmployeeCode = @EmployeeCode", new Dictionary<string, object> { { "EmployeeCode", empolyeeCode.Value } }).FirstOrDefault();
+                securityUserCode = DapperDataLayer.Query<int>(AppConfiguration.BranchConnectionString, @"SELECT SecurityUserCode FROM SecurityUser  where EmployeeCode = @EmployeeCode", new Dictionary<string, object> { { "EmployeeCode", filteredEmployeeCode.Value } }).FirstOrDefault();
             }
-            if (cnt > 0) { return true; }
+            if (securityUserCode > 0) { return true; }
             return false;
         }
 
