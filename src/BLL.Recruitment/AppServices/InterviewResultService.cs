@@ -56,7 +56,7 @@ namespace BLL.Recruitment.AppServices
             {
                 var SrchQuickSearch = search.SrchQuickSearch;
                 entityList = entityList.WhereIf(search.IsQuickSearch && !String.IsNullOrEmpty(search.SrchQuickSearch),
-                    p => p.Arabic_Name.Contains(SrchQuickSearch) || p.Name.Contains(SrchQuickSearch)).AsQueryable();
+                    p => p.Arabic_Name.Contains(SrchQuickSearch) || p.Name.Contains(SrchQuickSearch));
             }
 
             PagingResult<CompanyDomain> result = entityList.ToPagingResult(search.PagingRequest);
@@ -197,9 +197,9 @@ namespace BLL.Recruitment.AppServices
                 jobApplyingStageDetailDto.AttendTime = jobApplyingStageDetailDto.FromTime;
             }
             jobApplyingStageDetailDto.ForeignerUserCode = userCode;
-            jobApplyingStageDetailDto.AttendInterview = (byte)(jobApplyingStageDetailDto.AttendInterview ?? (byte)JobInterviewStageTracking.WIP);
+            jobApplyingStageDetailDto.AttendInterview = jobApplyingStageDetailDto.AttendInterview ?? (byte)JobInterviewStageTracking.WIP;
 
-            jobApplyingStageDetailDto.HasAnotherInterview = (byte)(jobApplyingStageDetailDto.HasAnotherInterview ?? (byte)HireCandidate.No);
+            jobApplyingStageDetailDto.HasAnotherInterview = jobApplyingStageDetailDto.HasAnotherInterview ?? (byte)HireCandidate.No;
 
             jobApplyingStageDetailDto.ModifiedBy = actionBy;
             jobApplyingStageDetailDto.ModificationDate = attendDate;
@@ -285,7 +285,7 @@ namespace BLL.Recruitment.AppServices
         {
             #region Send interview result email to the candidate
             var connectionString = ApplicationContext.ConnectionManager.BranchConnectionString;
-            var emailtemplateCodes = Convert.ToInt32(model.ResultStatus) == (int)InterviewStageResultStatus.Accepted ? EmailTemplateCodes.InterviewSendResultSuccess : EmailTemplateCodes.InterviewSendResultFail;
+            var emailtemplateCodes = model.ResultStatus == (byte)InterviewStageResultStatus.Accepted ? EmailTemplateCodes.InterviewSendResultSuccess : EmailTemplateCodes.InterviewSendResultFail;
             byte? generalType = _unitOfWork.JobApplyingStagesRepository.GetGeneralTypeForRecJob(model.JobApplyingStageCode);
             Entities.EmailTemplate emailTemplate = _unitOfWork.EmailTemplateLevelRepository.GetEmailTemplate((int)emailtemplateCodes, null, generalType);
             var emailBody = GetEmailBodyFields(model, emailTemplate.Body);
@@ -295,7 +295,7 @@ namespace BLL.Recruitment.AppServices
             var jobApplyingStage = _unitOfWork.JobApplyingStagesRepository.GetJobApplyingStages(model.JobApplyingStageCode);
             var applyJobModel = _unitOfWork.ApplyForJobsRepository.GetByAppliedJob(jobApplyingStage.RecruitJobCode, jobApplyingStage.ForeignerUserCode);
 
-            if (Convert.ToBoolean(_unitOfWork.ConfigParameterRepository.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.SendEmailInterviewStageAfterFinalStage))) &&
+            if (Convert.ToBoolean(_unitOfWork.ConfigParameterRepository.GetConfigParameterValueByKey(ConfigParametersKeys.SendEmailInterviewStageAfterFinalStage)) &&
                applyJobModel.PassedStages == null)
             {
 
@@ -408,10 +408,8 @@ namespace BLL.Recruitment.AppServices
         }
         private List<System.Net.Mail.MailAddress> GetToMailingList(List<int> lstForeignerUser)
         {
-            var mailXList = _unitOfWork.ForeignerUsersRepository.GetEmailForeignerUser(lstForeignerUser).Where(p => p.Email.IsValidEmailAddress()).Select(user =>
+            return _unitOfWork.ForeignerUsersRepository.GetEmailForeignerUser(lstForeignerUser).Where(p => p.Email.IsValidEmailAddress()).Select(user =>
             new System.Net.Mail.MailAddress(user.Email, user.Name)).ToList();
-
-            return mailXList;
         }
 
         private List<JobApplyingStageFilesDto> GetAttachmentListFiles(int JobApplyingStageCode)

@@ -54,14 +54,12 @@ namespace DAL.Recruitment.Repositories
                   .Include(p => p.RecruitJobNavigation.RecruitJobStages)
                   .Include(p => p.InterviewScheduleNavigation)
                   .Include(p => p.RecruitJobNavigation)
-                  .Include(p => p.RecruitJobNavigation.WorkSiteNavigation.CountryNavigation)
-                  .AsQueryable();
+                  .Include(p => p.RecruitJobNavigation.WorkSiteNavigation.CountryNavigation);
         }
 
         public IQueryable<JobApplyingStages> GetAllQueryable()
         {
-            var q =_context.JobApplyingStages.AsQueryable();
-            return q;
+            return _context.JobApplyingStages;
         }
 
         public JobApplyingStages GetJobApplyingStages(int id)

@@ -507,7 +507,7 @@ namespace BLL.PMS.AppServices.PerformanceSystem
                     DepartmentCode = "0110",
                     CompetencyTypeEvaluations = GetprepareCompetencyTypeEvaluation(competencyEvaluation, actionBy, dateTime, type)
                 }
-            }.ToList();
+            };
         }
 
         public List<int> GetlistCompetencyTypeSettingDetailCodeHierarchies(int appraisalSettingDetailCode, int employeeCode)
